@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameViewPresenter : PanelBase<GameViewPresenter>
+{
+    public Button btnSteerLeft;
+    public Button btnSteerRight;
+    public Button btnFull;
+    public Button btnBrakeW;
+    public Button btnThrottleW;
+    public Button btnBrakeG;
+    public Button btnThrottleG;
+    public Button btnThrottleA;
+    public Button btnBrakeA;
+    public Button btnHorn;
+    public Button btnCamera;
+    public Button btnPause;
+    public Image imgFull;
+    static Dictionary<string, int> fb;
+
+    protected override void Awake()
+    {
+        base.Awake();
+        AddEventAlways(btnSteerLeft);
+        AddEventAlways(btnSteerRight);
+        AddEventAlways(btnFull);
+        AddEventAlways(btnBrakeW);
+        AddEventAlways(btnThrottleW);
+        AddEventAlways(btnBrakeG);
+        AddEventAlways(btnThrottleG);
+        AddEventAlways(btnThrottleA);
+        AddEventAlways(btnBrakeA);
+        RegisterBtn(btnHorn, OnBtnHornClick);
+        RegisterBtn(btnPause, OnBtnPauseClick);
+        RegisterBtn(btnCamera, OnBtnCameraClick);
+    }
+
+    void OnBtnHornClick()
+    {
+        GameMgr.Instance.GameController.CarHorn();
+    }
+
+    void OnBtnPauseClick()
+    {
+        UIGameObject.SetActive(false);
+        SoundManager.Instance.PlayAudio("ButtonClick");
+        PauseViewPresenter.Instance.Pause();
+        GameManager.GamePause(PauseViewPresenter.Instance.ShowPanel);
+    }
+   
+    void OnBtnCameraClick()
+    {
+        SoundManager.Instance.PlayAudio("ButtonClick");
+        GameMgr.Instance.GameController.SetCameraParent();
+    }
+    /// <summary>
+    /// 长按事件
+    /// </summary>
+    private void AddEventAlways(Button btn)
+    {
+        EventTriggerListener getButtonEvent = btn.gameObject.AddComponent<EventTriggerListener>();
+        getButtonEvent.onDown = OnDownAlways;
+        getButtonEvent.onUp = OnUpAlways;
+    }
+    /// <summary>
+    /// 只关心点击瞬间的事件
+    /// </summary>
+    private void AddEventDown(Button btn)
+    {
+        EventTriggerListener getButtonEvent = btn.gameObject.AddComponent<EventTriggerListener>();
+        getButtonEvent.onDown = OnDownOnly;
+    }
+    public void UpdateImgFull(float f)
+    {
+        imgFull.fillAmount = f * 0.1f;
+    }
+    private void UseFull(bool flag)
+    {
+        GameMgr.Instance.GameController.useFull = flag;
+        GameMgr.Instance.GameController.CarFull(flag);
+    }
+    public void ShowPanel()
+    {
+        UIGameObject.SetActive(true);
+    }
+    public void HidePanel()
+    {
+        UIGameObject.SetActive(false);
+    }
+    void BtnAlways(GameObject go, bool b)
+    {
+        switch (go.name)
+        {
+            case "btnSteerLeft":
+                InputSystem.Instance.left = b;
+                break;
+            case "btnSteerRight":
+                InputSystem.Instance.right = b;
+                break;
+            case "btnBrakeW":
+                InputSystem.Instance.Brake(b);
+                break;
+            case "btnBrakeG":
+                InputSystem.Instance.Brake(b);
+                break;
+            case "btnBrakeA1":
+                InputSystem.Instance.Brake(b);
+                break;
+            case "btnBrakeA2":
+                InputSystem.Instance.Brake(b);
+                break;
+            case "btnThrottleG":
+                InputSystem.Instance.Accel(b);
+                break;
+            case "btnThrottleW":
+                InputSystem.Instance.Accel(b);
+                break;
+            case "btnThrottleA":
+                InputSystem.Instance.Accel(b);
+                break;
+            case "btnFull":
+                UseFull(b);
+                break;
+            default:
+                break;
+        }
+    }
+
+    private void OnUpAlways(GameObject go)
+    {
+        BtnAlways(go, false);
+    }
+
+    private void OnDownAlways(GameObject go)
+    {
+        BtnAlways(go, true);
+    }
+
+    /// <summary>
+    /// 只有按下才有效
+    /// </summary>
+    private void OnDownOnly(GameObject go)
+    {
+        string goName = go.name;
+    }
+}

@@ -1,0 +1,9 @@
+namespace LitJson {
+    internal enum Condition {
+        InArray,
+        InObject,
+        NotAProperty,
+        Property,
+        Value
+    }
+}

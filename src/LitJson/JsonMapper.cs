@@ -1,0 +1,18 @@
+using System;
+using System.Reflection;
+
+namespace LitJson
+{
+    public delegate void ExporterFunc<T>(T obj, JsonWriter writer);
+    internal delegate void ExporterFunc(object obj, JsonWriter writer);
+
+    public delegate TValue ImporterFunc<TJson, TValue>(TJson input);
+    internal delegate object ImporterFunc(object input);
+
+    struct PropertyMetadata {
+        public MemberInfo Info;
+        public bool       IsField;
+        public Type       Type;
+    }
+
+}
