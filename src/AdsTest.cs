@@ -8,7 +8,7 @@ public class AdsTest : MonoBehaviour
 {
     private void Awake()
     {
-        GameImp gameImp = new GameImp();
+        GameImpWj gameImp = new GameImpWj();
         gameImp.SetInterface(gameImp);
         GameManager.SetPackage("com.example.tpshoot");
     }

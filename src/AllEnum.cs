@@ -10,7 +10,7 @@ public enum UnLockType
 
 public enum CoinDiamond
 {
-    Coin = 0,
+    Coins = 0,
     Diamond =1 
 }
 

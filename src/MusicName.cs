@@ -3,7 +3,6 @@
  * can refer to a clip by field instead of a literal.
  */
 using UnityEngine;
-using DG.Tweening;
 
 public class MusicName
 {

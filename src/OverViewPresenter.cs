@@ -112,7 +112,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter>
 
         GameManager.submitScore("YOUR_LEADERBOARD_ID", PlayerManager.Instance.BasetScore);
 
-        if (MapManager.Instance.currentMap.type == Way.One)
+        if (MapManager.Instance.currentMap.type == ModeType.One)
         {
             if (!Player.B_The_Champion_Bronze)
             {

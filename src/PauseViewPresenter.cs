@@ -307,16 +307,16 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter>
         switch (i)
         {
             case 0:
-                GameMgr.Instance.GameController.SetCameraParent(Way.One);
+                GameMgr.Instance.GameController.SetCameraParent((int)Way.One);
                 break;
             case 1:
-                GameMgr.Instance.GameController.SetCameraParent(Way.Two);
+                GameMgr.Instance.GameController.SetCameraParent((int)Way.Two);
                 break;
             case 2:
-                GameMgr.Instance.GameController.SetCameraParent(Way.Three);
+                GameMgr.Instance.GameController.SetCameraParent((int)Way.Three);
                 break;
             case 3:
-                GameMgr.Instance.GameController.SetCameraParent(Way.Foure);
+                GameMgr.Instance.GameController.SetCameraParent((int)Way.Foure);
                 break;
         }
         GameMgr.Instance.GameController.currentCameraParentIndex = i;

@@ -4,7 +4,6 @@
  * trigger.
  */
 using UnityEngine;
-using UnityEngine.Assertions;
 using System.Collections.Generic;
 
 /// <summary>
