@@ -135,6 +135,7 @@ public class LineCarControl : MonoBehaviour
     {
         lineCarAudio = GetComponent<LineCarAudio>();
         handAniController = GetComponent<HandAniController>();
+        tsf = GetComponentInChildren<TriggerStarFont>();
         speedPointerAngleZ = speedPointer.localEulerAngles.z;
 
         fullAudioSource = gameObject.AddComponent<AudioSource>();

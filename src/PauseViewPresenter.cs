@@ -372,7 +372,7 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter>
 
     void OnApplicationFocus()
     {
-        if (GameMgr.Instance.GameController != null && !GameMgr.Instance.GameController.over && GameMgr.Instance.GameController.start)
+        if (GameMgr.Instance.GameController != null && !GameMgr.Instance.over && GameMgr.Instance.GameController.start)
         {
             Pause();
             ShowPanel();

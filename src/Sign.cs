@@ -40,6 +40,7 @@ public class Sign : MonoBehaviour
     public Image[] Locked;//未领取图片（锁定状态）
     public bool canSign;//是否可以签到
 
+    void Awake() { Init(); }
 
     #region 启动
     /// <summary>

@@ -1,0 +1,7 @@
+/*
+ * One entry of an ObjectPoolList asset.
+ */
+[System.Serializable]
+public class ObjectPool
+{
+}
