@@ -955,6 +955,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         }
         if (PlayerManager.Instance.RemoveAds == false)
         {
+            btnRemoveAds.onClick.RemoveAllListeners();
             RegisterBtn(btnRemoveAds, () => { CreateBigGift(removeAds); });
         }
         else

@@ -25,6 +25,11 @@ public class DragCamera : MonoBehaviour, IDragHandler, IPointerUpHandler, IPoint
         }
     }
 
+    void Start()
+    {
+        CanWander = true;
+    }
+
     void Update()
     {
         if (canWander)
