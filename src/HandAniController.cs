@@ -31,7 +31,10 @@ public class HandAniController : MonoBehaviour
             return;
 
         // t runs 0..2: out to the lever during the first half, back during the second.
+        bool atLever = t < 1f;
         t = Mathf.Min(t + Time.deltaTime * 2f / time, 2f);
+        // At the lever the car shifts (LineCarControl.ChangeGear waits for this).
+        GetComponent<LineCarControl>().changeGearing |= atLever && t >= 1f;
         hand.localPosition = startPos + leverOffset * (1f - Mathf.Abs(1f - t));
     }
 }
