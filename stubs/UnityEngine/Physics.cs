@@ -1,5 +1,6 @@
 // Stand-in for the engine's physics: no dynamics, world-axis boxes that report overlaps as
-// trigger/collision Enter/Exit after each fixed step, and raycasts against the same boxes.
+// trigger/collision Enter/Exit after each fixed step, and raycasts against the same boxes. A
+// moving body is only pushed back out of a static solid box, as a car is kept off a wall.
 using System;
 using System.Collections.Generic;
 
@@ -95,6 +96,7 @@ namespace UnityEngine
                     if ((a.rb == null && b.rb == null) || a.rb == b.rb || !Overlap(a, b)) continue;
                     if (a.c.GetInstanceID() > b.c.GetInstanceID()) (a, b) = (b, a);
                     now[(a.c, b.c)] = new[] { a, b };
+                    if (!a.c.isTrigger && !b.c.isTrigger) PushOut(a, b);
                 }
             var enter = new List<(Body, Body, bool)>();
             foreach (var kv in now)
@@ -119,6 +121,18 @@ namespace UnityEngine
                 if (trig) { Trigger(a.c, b.c, m => m.OnTriggerEnter); Trigger(b.c, a.c, m => m.OnTriggerEnter); }
                 else { Hit(a.c, b.c, m => m.OnCollisionEnter); Hit(b.c, a.c, m => m.OnCollisionEnter); }
             }
+        }
+
+        // A non-kinematic Rigidbody leaves a box with no Rigidbody by the shorter way along x or z,
+        // ending touching it, so the contact stays.
+        static void PushOut(Body a, Body b)
+        {
+            if (a.rb == null) (a, b) = (b, a);
+            if (b.rb != null || a.rb.isKinematic) return;
+            float left = a.max.x - b.min.x, right = b.max.x - a.min.x, back = a.max.z - b.min.z, front = b.max.z - a.min.z;
+            float m = Math.Min(Math.Min(left, right), Math.Min(back, front));
+            a.rb.transform.position += m == left ? new Vector3(-left, 0, 0) : m == right ? new Vector3(right, 0, 0)
+                : m == back ? new Vector3(0, 0, -back) : new Vector3(0, 0, front);
         }
 
         // Sweep along the axis where the boxes spread most.
