@@ -168,6 +168,9 @@ public static class PlayScenes
         pause.dropCamera = Drop("dropCamera", pause.imgSet.transform, "VIEW 1", "VIEW 2", "VIEW 3", "VIEW 4");
         pause.dropControl = Drop("dropControl", pause.imgSet.transform, "TILT", "BUTTONS", "WHEEL");
         pause.imgSet.gameObject.SetActive(false);
+        // Wired here as the scene file wires them, to the SDK calls of the garage's buttons.
+        pause.btnRank.onClick.AddListener(GameManager.ShowLeaderboardsRequested);
+        pause.btnLevel.onClick.AddListener(GameManager.ShowAchievementsRequested);
 
         pause.pauseAni = Kit.Add<PauseAni>("PauseAni", canvas, false);
         pause.pauseAni.img = pause.pauseAni.gameObject.AddComponent<Image>();
@@ -200,7 +203,10 @@ public static class PlayScenes
         Kit.Fields(over, over.tangkuangAni.transform, "btnFree", "btnCancel");
         over.imgCrashed.gameObject.SetActive(false);
         Kit.Fields(over, over.imgOver.transform, "btnRestart", "btnMenu", "btnRank", "btnLevel", "btnShare");
-        over.btnRate = Kit.Btn("btnRateGame", over.imgOver.transform);
+        over.btnRate = Kit.Btn("btnRateGame", over.imgOver.transform, GameManager.RateGame);
+        over.btnRank.onClick.AddListener(GameManager.ShowLeaderboardsRequested);
+        over.btnLevel.onClick.AddListener(GameManager.ShowAchievementsRequested);
+        over.btnShare.onClick.AddListener(GameManager.ShareOther);
         over.imgOver.gameObject.SetActive(false);
         over.rate = rate;
         over.car3 = car3;
