@@ -587,9 +587,10 @@ public class GameController
     /// </summary>
     private void CarTimeOver()
     {
-        // Stores the truncated score in the timer-mode slot, as CarCollisionOver does for
-        // ModeType.Timer.
-        PlayerManager.Instance.Score2 = (int)this.score;
+        // At zero the run is over, as after a crash: GameMgr.over stops the countdown, and
+        // CarCollisionOver, with no AI car to hide, saves Score2 and shows the results.
+        GameMgr.Instance.over = true;
+        this.CarCollisionOver(null);
     }
 
     /// <summary>

@@ -45,6 +45,10 @@ public class PoolW : Single<PoolW>
 
     public void HideAICar(GameObject go)
     {
+        if (go == null)
+        {
+            return;
+        }
         CarAI ai = go.GetComponent<CarAI>();
         if (caraiActive.Remove(ai))
         {
