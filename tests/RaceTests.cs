@@ -235,6 +235,9 @@ public class RaceTests : HostTest
         Assert.Contains("button btnRestart", s);
         Assert.Contains("button btnMenu", s);
         Assert.DoesNotContain("button btnFree", s);
+        s = Run("tap btnRank", "tap btnLevel", "tap btnShare", "tap btnRateGame");
+        foreach (string sdk in new[] { "leaderboards shown", "achievements shown", "share sheet opened", "store rating page opened" })
+            Assert.Contains("SDK: " + sdk, s);
     }
 
     [Fact]
@@ -279,7 +282,9 @@ public class RaceTests : HostTest
         Assert.Matches(@"text txtHightSpeed: \d+\.\dSEC", s);
         Assert.Matches(@"text txtDistance: \d+\.\dKM", s);
         Assert.Contains("text txtMiss: 0", s);
-        Run("tap btnShowSet", "pick dropCamera 1", "pick dropControl 1", "tap btnMirrors", "tap btnSound");
+        Assert.Contains("SDK: leaderboards shown", Run("tap btnRank"));
+        Assert.Contains("SDK: achievements shown", Run("tap btnShowSet", "tap btnLevel"));
+        Run("pick dropCamera 1", "pick dropControl 1", "tap btnMirrors", "tap btnSound");
         Assert.Equal(Car.cameraFollow2, Game.tran);
         Assert.False(Car.backCamera.activeSelf);
         Assert.True(SetManager.Instance.SoundMute);
@@ -398,7 +403,11 @@ public class RaceTests : HostTest
         Game.time = 1;
         Run("wait 1.1");
         Assert.Equal(777, PlayerManager.Instance.Score2);
-        Assert.False(GameMgr.Instance.over);
+        Assert.True(GameMgr.Instance.over);
+        Assert.Contains("text txtTotalCoins", Run("show"));
+        Assert.Contains("button btnRestart", Run("wait 6", "show"));
+        Assert.Equal(0, Game.time);
+        Assert.Equal("0", PanelBase<GameInfoViewPresenter>.Instance.txtTime.text);
     }
 
     [Theory]
