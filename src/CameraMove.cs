@@ -169,11 +169,11 @@ public class CameraMove : MonoBehaviour
     {
         this.gameObject.SetActive(true);
         isChanging = true;
-        mat.color = new Color(0f, 0f, 0f, 1);
         _time = 0;
         currentIndex = 0;
         if (mat)
         {
+            mat.color = new Color(0f, 0f, 0f, 1);
             StartCoroutine(ChangeColor());
         }
     }

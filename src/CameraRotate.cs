@@ -51,10 +51,10 @@ public class CameraRotate : MonoBehaviour
         rotation = transform.rotation;
         currentRotation = transform.rotation;
         desiredRotation = transform.rotation;
-        // Vector3.Angle returns 0 to 180 with no sign, so turning the camera left or right by the
-        // same amount gives the same starting xDeg.
-        xDeg = Vector3.Angle(Vector3.right, transform.right);
-        yDeg = Vector3.Angle(Vector3.up, transform.up);
+        // Signed about the up and right axes, so a camera turned left or pitched up starts with a
+        // negative xDeg or yDeg.
+        xDeg = Vector3.SignedAngle(Vector3.right, transform.right, Vector3.up);
+        yDeg = Vector3.SignedAngle(Vector3.up, transform.up, transform.right);
         // This only computes the position. The camera is first moved by the next Drag or
         // LateUpdate.
         position = targetObject.position - ((rotation * Vector3.forward) * currentDistance + Vector3.up * offsetY) + (rotation * Vector3.left * offsetX);

@@ -612,6 +612,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         if (imgColor.gameObject.activeSelf)
         {
             imgColor.gameObject.SetActive(false);
+            cameraRotate.ClearTarget();
         }
 
         PanelBase<SetViewPresenter>.Instance.ShowSeting();

@@ -19,6 +19,7 @@ public class ColorAni : MonoBehaviour
     public void Show(System.Action AC)
     {
         gameObject.SetActive(true);
+        enabled = true;
         action = AC;
         timer = 0f;
     }

@@ -282,6 +282,15 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
+    public void SettingsOverThePaletteGiveTheOrbitCameraBackToDragging()
+    {
+        Garage();
+        string s = Run("tap btnColor", "tap btnBlue", "tap btnSet", "tap btnClose", "show");
+        Assert.Contains("button btnNextCar", s);
+        Assert.False(CarsViewPresenter.Instance.cameraRotate.setTarget);
+    }
+
+    [Fact]
     public void Job13_FreeCoinsAdGivesThreeThousand()
     {
         Garage();
@@ -386,6 +395,31 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
+    public void IdleTourStartsFromItsFirstSegmentWithoutAFadeMaterial()
+    {
+        Garage();
+        DragCamera drag = UnityEngine.Object.FindObjectOfType<DragCamera>();
+        drag.cm.mat = null;
+        drag.cm.currentIndex = 2;
+        string s = Run("wait 9");
+        Assert.True(drag.wander);
+        Assert.Equal(0, drag.cm.currentIndex);
+        Assert.DoesNotContain("Exception", s);
+    }
+
+    [Fact]
+    public void OrbitCameraKeepsAStartTurnedLeftAndUp()
+    {
+        Garage();
+        GameObject cam = new GameObject("Cam");
+        cam.transform.rotation = Quaternion.Euler(-10f, -30f, 0f);
+        cam.AddComponent<CameraRotate>().rotateOnOff = 0f;
+        Vector3 forward = cam.transform.forward;
+        Run("wait 0.5");
+        Assert.True(Vector3.Angle(forward, cam.transform.forward) < 1f);
+    }
+
+    [Fact]
     public void Job19_BonusSpinsLocksItsButtonsAndEnlargesAPrize()
     {
         Garage();
@@ -483,6 +517,19 @@ public class MenuGarageTests : HostTest
         Assert.InRange(fill, 0.1f, 0.9f);
         Run("wait 3");
         Assert.Equal("Play1", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void PlayFadeRunsAgainAfterAFinishedFade()
+    {
+        Garage();
+        Run("tap btnNext");
+        int done = 0;
+        MapViewPresenter.Instance.colorAni.Show(() => done++);
+        Run("wait 1.2");
+        MapViewPresenter.Instance.colorAni.Show(() => done++);
+        Run("wait 1.2");
+        Assert.Equal(2, done);
     }
 
     [Fact]
