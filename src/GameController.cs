@@ -462,7 +462,7 @@ public class GameController
         // Cycles between 0 and 1 only; mounts 2 and 3 are reached through SetCameraParent(int) or
         // the starting camera type.
         this.currentCameraParentIndex++;
-        if (currentCameraParentIndex == 2)
+        if (currentCameraParentIndex >= 2)
         {
             currentCameraParentIndex = 0;
         }

@@ -327,7 +327,7 @@ public class LineCarControl : MonoBehaviour
         temp.y = 0;
         temp.z = 0;
         temp.x = targetAngleCameraX;
-        cameraTransform.localEulerAngles = Vector3.Lerp(cameraTransform.localEulerAngles, temp, targetAngleCameraXspeed * Time.deltaTime);
+        cameraTransform.localRotation = Quaternion.Lerp(cameraTransform.localRotation, Quaternion.Euler(temp), targetAngleCameraXspeed * Time.deltaTime);
         CurrentSpeed = speed * 3.6f;
 
         //齿轮
@@ -449,9 +449,6 @@ public class LineCarControl : MonoBehaviour
             if (m_GearNum <= 0)
             {
                 m_GearNum = 1;
-            }
-            if(m_GearNum == 1)
-            {
                 return;
             }
             geraUp = false;
@@ -603,6 +600,7 @@ public class LineCarControl : MonoBehaviour
         InputSystem.Instance.enabled = true;
         simpleColorCorrection.enabled = false;
         Body.transform.localPosition = Vector3.zero;
+        overZ = 0f;
         rigi.isKinematic = false;
         collider.isTrigger = false;
         for (int i = 0; i < ts.Length; i++)

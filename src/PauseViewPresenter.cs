@@ -376,6 +376,8 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter>
         {
             Pause();
             ShowPanel();
+            // A resume countdown that was running stops here; btnResume starts it again.
+            pauseAni.gameObject.SetActive(false);
         }
     }
 }

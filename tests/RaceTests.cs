@@ -105,6 +105,33 @@ public class RaceTests : HostTest
         Assert.True(Car.fontLight.activeSelf);
         Run("tap btnHorn");
         Assert.False(Car.fontLight.activeSelf);
+        Run("hold btnBrakeG", "wait 8");
+        Assert.Contains("text txtCurrentGear: 1", Run("show"));
+    }
+
+    [Fact]
+    public void CameraButtonFromTheSavedFourthViewGoesBackToTheFirst()
+    {
+        SetManager.Instance.CameraType = 3;
+        Race();
+        Assert.Equal(Car.cameraFollow3, Game.tran);
+        Run("tap btnCamera");
+        Assert.Equal(0, Game.currentCameraParentIndex);
+        Assert.Equal(Car.cameraFollow1, Game.tran);
+    }
+
+    [Fact]
+    public void MotorbikeCameraRollEasesBackWithoutSwinging()
+    {
+        Race();
+        Car.isMoto = true;
+        Run("hold btnThrottleG", "tilt 0.5");
+        for (int i = 0; i < 10; i++)
+        {
+            float roll = Car.cameraTransform.localEulerAngles.z;
+            Assert.True(roll < 10f || roll > 350f, "roll " + roll);
+            Run("wait 0.1");
+        }
     }
 
     [Fact]
@@ -255,6 +282,8 @@ public class RaceTests : HostTest
         string s = Run("show");
         Assert.Contains("button btnPause", s);
         Assert.DoesNotContain("txtTotalCoins", s);
+        Crash();
+        Assert.InRange(Car.Body.localPosition.z, -10f, 0f);
     }
 
     [Theory]
@@ -300,6 +329,17 @@ public class RaceTests : HostTest
         Assert.Equal(1, SetManager.Instance.CameraType);
         Run("tap btnPause", "tap btnQuit", "wait 1");
         Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void FocusLostDuringTheResumeCountdownKeepsThePause()
+    {
+        Race();
+        Run("tap btnPause", "tap btnResume", "wait 0.5", "focus", "wait 3");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.NotNull(Engine.Find("PausePanel"));
+        Run("tap btnResume", "wait 2.5");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Theory]
