@@ -76,6 +76,7 @@ public class AdsWL
         {
             this.getAdsRet(www_instance.text);
         }
+        www_instance.Dispose();
     }
 
     private void getAdsRet(String postRet)
@@ -338,7 +339,7 @@ public class AdsWL
                                 try
                                 {
                                     gamewl.showinterval = int.Parse(t.InnerText);
-                                    Debug.Log(gamewl.bExitShow);
+                                    Debug.Log(gamewl.showinterval);
                                 }
                                 catch (Exception e)
                                 {

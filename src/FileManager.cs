@@ -76,7 +76,7 @@ public class FileManager
     {
         WWW www_instance = new WWW(url);
         yield return www_instance;
-        if (www_instance.isDone)
+        if (www_instance.isDone && string.IsNullOrEmpty(www_instance.error))
         {
             byte[] res = www_instance.bytes;
     
@@ -97,6 +97,7 @@ public class FileManager
 
             AdsWL.bUpdateImageToBtn = true;
         }
+        www_instance.Dispose();
     }
 
  

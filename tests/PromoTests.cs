@@ -96,6 +96,20 @@ public class PromoTests : HostTest
         Assert.DoesNotContain(opened, Run(image));
     }
 
+    [Fact]
+    public void PromoImageThatFailsToDownload_KeepsTheCachedFile()
+    {
+        Application.persistentDataPath = Path.Combine(dir, "files");
+        FileManager manager = new FileManager();
+        string path = manager.PathForFile("promo_old.png");
+        File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
+        AdsWL.bUpdateImageToBtn = false;
+        UIAnimation.Instance.StartCoroutine(manager.DownloadFile(PromoServer.ImageHost + "promo_old.png", path));
+        Frames(0.5f);
+        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(path));
+        Assert.False(AdsWL.bUpdateImageToBtn);
+    }
+
     [Theory]
     [InlineData("../escape.png")]
     [InlineData("a/../../escape.png")]

@@ -109,16 +109,17 @@ namespace UnityEngine
 
     // A real HTTP request (through HttpClient.DefaultProxy); a coroutine waits on it until done.
     // Polling waits for the answer (up to 10 s) so runs on the virtual clock repeat exactly.
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
+        readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<HttpResponseMessage> task;
         byte[] data = new byte[0];
         string err;
         bool done;
 
-        public WWW(string url) { task = Client().GetAsync(url); }
-        public WWW(string url, byte[] postData) { task = Client().PostAsync(url, new ByteArrayContent(postData ?? new byte[0])); }
-        static HttpClient Client() => new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        public WWW(string url) { task = client.GetAsync(url); }
+        public WWW(string url, byte[] postData) { task = client.PostAsync(url, new ByteArrayContent(postData ?? new byte[0])); }
+        public void Dispose() => client.Dispose();
 
         public override bool keepWaiting => !isDone;
         public bool isDone
