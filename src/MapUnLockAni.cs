@@ -40,6 +40,7 @@ public class MapUnLockAni : MonoBehaviour
             UpRectTransform.sizeDelta = upRectV2;
 
             upHeigh = Mathf.Lerp(tempDown.y, 0, timer / 1);
+            upRectV2.x = tempDown.x;
             upRectV2.y = upHeigh;
             DownRectTransform.sizeDelta = upRectV2;
 

@@ -116,7 +116,7 @@ public class SimpleColorCorrection : MonoBehaviour
 
     void OnRenderImage(RenderTexture source, RenderTexture destination)
     {
-        if (CheckResources() == false)
+        if (CheckResources() == false || !ccMaterial)
         {
             Graphics.Blit(source, destination);
             return;

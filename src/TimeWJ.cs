@@ -11,6 +11,10 @@ public class TimeWJ : MonoBehaviour
 
     public static float DeltaTime;
 
+    private void Awake()
+    {
+        lastTime = Time.realtimeSinceStartup;
+    }
 
     private void Update()
     {
