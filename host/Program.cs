@@ -1,5 +1,5 @@
 // The host: plays the engine's part for the game. It builds the scenes in code, runs the frames and
-// turns typed lines (STANDIN.md's commands) into touches, printing what the game prints.
+// turns typed lines (the commands the README lists) into touches, printing what the game prints.
 // Usage: Host [commands-file] [--save DIR]; reads standard input when no file is named.
 using System;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Jobs 1-22 (menu, garage, map and mode) played through the host, then the rules they rest on.
+// The menu, the garage, the map and the mode played through the host, then the rules they rest on.
 using System;
 using System.IO;
 using UnityEngine;
@@ -19,7 +19,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job01_StartShowsTheMenu()
+    public void StartShowsTheMenu()
     {
         StringWriter printed = new StringWriter();
         TextWriter console = Console.Out;
@@ -41,7 +41,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job02_PlayShowsTheCoverAndLoadsTheGarage()
+    public void PlayShowsTheCoverAndLoadsTheGarage()
     {
         Run("tap btnPlay");
         Assert.NotNull(Engine.Find("Cover"));
@@ -50,7 +50,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job03_MoreOpensTheSharePanelWithoutYesNo()
+    public void MoreOpensTheSharePanelWithoutYesNo()
     {
         string s = Run("tap btnMore", "show");
         Assert.Contains("text txtTitle: MORE", s);
@@ -59,7 +59,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job04_ExitAsksQuitNoHidesYesEnds()
+    public void ExitAsksQuitNoHidesYesEnds()
     {
         string s = Run("tap btnExit", "show");
         Assert.Contains("text txtTitle: QUIT", s);
@@ -71,7 +71,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job05_CheckInClaimsOnceADay()
+    public void CheckInClaimsOnceADay()
     {
         string s = Run("tap btnCheckIn", "wait 1", "show");
         Assert.Contains("text txtDay1: DAY 1", s);
@@ -117,7 +117,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job06_PromoShowsAtMostThreeTimes()
+    public void PromoShowsAtMostThreeTimes()
     {
         Assert.Contains("button btnGame3", Run("tap btnPromo", "show"));
         PopularizeViewPresenter promo = PopularizeViewPresenter.Instance;
@@ -128,7 +128,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job07_BrowseShowsEachCarAndThePaletteHidesBrowsing()
+    public void BrowseShowsEachCarAndThePaletteHidesBrowsing()
     {
         Garage();
         string s = Run("tap btnNextCar", "show");
@@ -168,7 +168,7 @@ public class MenuGarageTests : HostTest
     [Theory]
     [InlineData(20000, false)]
     [InlineData(19999, true)]
-    public void Job08_BuyACarWithCoins(int coins, bool locked)
+    public void BuyACarWithCoins(int coins, bool locked)
     {
         Garage(coins);
         string s = Run("tap btnNextCar", "tap btnBuyCar", "wait 1", "show");
@@ -185,7 +185,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job09_EachAdCountsTheCarsPriceDown()
+    public void EachAdCountsTheCarsPriceDown()
     {
         Garage();
         Run("tap btnNextCar", "tap btnNextCar", "tap btnNextCar");
@@ -199,7 +199,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job10_MoneyCarStaysLockedUntilPaid()
+    public void MoneyCarStaysLockedUntilPaid()
     {
         Garage();
         string s = Run("tap btnPreCar", "tap btnBuyCar");
@@ -214,7 +214,7 @@ public class MenuGarageTests : HostTest
     [InlineData("Brake", "text txtBrake: 9")]
     [InlineData("Fuel", "text txtFuel: 3.5")]
     [InlineData("Acc", "text txtAcc: 4.5")]
-    public void Job11_UpgradeRaisesTheStatForCoins(string stat, string shown)
+    public void UpgradeRaisesTheStatForCoins(string stat, string shown)
     {
         Garage(1000);
         string s = Run("tap btnUp" + stat, "show");
@@ -252,7 +252,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job12_PaintTintsAndApplyingKeepsItForTheNextRun()
+    public void PaintTintsAndApplyingKeepsItForTheNextRun()
     {
         Garage(1000);
         Assert.DoesNotContain("btnRed", Run("tap btnNextCar", "tap btnColor", "show"));
@@ -291,7 +291,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job13_FreeCoinsAdGivesThreeThousand()
+    public void FreeCoinsAdGivesThreeThousand()
     {
         Garage();
         string s = Run("tap btnGetFree", "show");
@@ -304,7 +304,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job14_SettingsAreKeptForTheNextRun()
+    public void SettingsAreKeptForTheNextRun()
     {
         Garage();
         Assert.Contains("button btnSound", Run("tap btnSet", "show"));
@@ -326,7 +326,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job15_LeaderboardAchievementsAndShareReachTheServices()
+    public void LeaderboardAchievementsAndShareReachTheServices()
     {
         Garage();
         string s = Run("tap btnRank", "tap btnLevel", "tap btnShare");
@@ -338,7 +338,7 @@ public class MenuGarageTests : HostTest
     [Theory]
     [InlineData("btnGift", GameContext.BigGiftItem)]
     [InlineData("btnRemoveAds", GameContext.RemoveAdsItem)]
-    public void Job16_OffersCancelAndBuyingIsUnpaidUntilPaid(string button, string item)
+    public void OffersCancelAndBuyingIsUnpaidUntilPaid(string button, string item)
     {
         Garage();
         Assert.Contains("button btnGetGift", Run("tap " + button, "show"));
@@ -364,7 +364,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job17_BackReturnsToTheMenu()
+    public void BackReturnsToTheMenu()
     {
         Garage();
         Run("tap btnBack");
@@ -374,7 +374,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job18_DragOrbitsIdleStartsTheTourATouchEndsIt()
+    public void DragOrbitsIdleStartsTheTourATouchEndsIt()
     {
         Garage();
         Transform cam = Camera.main.transform;
@@ -420,7 +420,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job19_BonusSpinsLocksItsButtonsAndEnlargesAPrize()
+    public void BonusSpinsLocksItsButtonsAndEnlargesAPrize()
     {
         Garage();
         Bonus bonus = UnityEngine.Object.FindObjectOfType<Bonus>();
@@ -450,7 +450,7 @@ public class MenuGarageTests : HostTest
     [InlineData(2, 0, 4, false, true)]
     [InlineData(3, 0, 1, false, true)]
     [InlineData(3, 0, 1, true, false)]
-    public void Job20_LockedMapsUnlockByTheirType(int map, int coins, int taps, bool paid, bool locked)
+    public void LockedMapsUnlockByTheirType(int map, int coins, int taps, bool paid, bool locked)
     {
         Garage(coins);
         string s = Run("tap btnNext", "show");
@@ -471,7 +471,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job20_PriceTagsAndSelectingAnUnlockedMap()
+    public void PriceTagsAndSelectingAnUnlockedMap()
     {
         Garage();
         string s = Run("tap btnNext", "show");
@@ -487,7 +487,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job21_ModesShowBestScoresOneIsChosenBackReturns()
+    public void ModesShowBestScoresOneIsChosenBackReturns()
     {
         PlayerManager.Instance.Score1 = 500;
         Garage();
@@ -506,7 +506,7 @@ public class MenuGarageTests : HostTest
     }
 
     [Fact]
-    public void Job22_PlayFadesLoadsAndOpensTheRace()
+    public void PlayFadesLoadsAndOpensTheRace()
     {
         Garage(30000);
         Run("tap btnNext", "tap btnLocked1", "tap btnNext", "tap btnPlay");

@@ -1,4 +1,4 @@
-// Jobs 35-37: cross-promotion behind the store check, the ad test buttons, the scene effects.
+// Cross-promotion behind the store check, the ad test buttons, the scene effects.
 using System;
 using System.IO;
 using System.Net;

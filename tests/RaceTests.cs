@@ -1,4 +1,4 @@
-// Jobs 23-34 (the race) played through the host, then the rules they rest on.
+// The race played through the host, then the rules it rests on.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -49,7 +49,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job23_RaceStartsWithTheChosenCarInItsColourAfterTheCountdown()
+    public void RaceStartsWithTheChosenCarInItsColourAfterTheCountdown()
     {
         CarManager.Instance.currentCar.color = Color.red;
         Run("tap btnPlay", "wait 3", "tap btnNext", "wait 1", "tap btnMap0", "tap btnNext", "wait 1", "tap btnType0", "tap btnPlay", "wait 5");
@@ -72,7 +72,7 @@ public class RaceTests : HostTest
     [InlineData(0, "TiltControl", "tilt 0.3")]
     [InlineData(1, "ArrowControl", "hold btnSteerRight")]
     [InlineData(2, "WheelControl", "drag SteeringWheel 200 0")]
-    public void Job24_SteersWithTheSavedControlType(int control, string group, string steer)
+    public void SteersWithTheSavedControlType(int control, string group, string steer)
     {
         SetManager.Instance.ControlType = control;
         Race();
@@ -85,7 +85,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job24_ThrottleGearsBrakeSkidsCameraAndHorn()
+    public void ThrottleGearsBrakeSkidsCameraAndHorn()
     {
         Race();
         Assert.Equal(28f, Car.CurrentSpeed, 1);
@@ -135,7 +135,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job25_BoostRaisesTheTopSpeedWhileFuelBurnsThenRefills()
+    public void BoostRaisesTheTopSpeedWhileFuelBurnsThenRefills()
     {
         Race();
         Run("hold btnThrottleG", "wait 15");
@@ -153,7 +153,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job26_HighSpeedScoresOvertakesComboAndTheFirstTipPauses()
+    public void HighSpeedScoresOvertakesComboAndTheFirstTipPauses()
     {
         Race(tips: true);
         Cruise(120f);
@@ -177,7 +177,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job27_TrafficSpawnsInLanesAheadLeavesBehindAndTheRoadLoops()
+    public void TrafficSpawnsInLanesAheadLeavesBehindAndTheRoadLoops()
     {
         Race(ModeType.No, traffic: true);
         Cruise(160f);
@@ -212,7 +212,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job28_EachModeKeepsItsOwnCount()
+    public void EachModeKeepsItsOwnCount()
     {
         Race(ModeType.Two, 2);
         Car.transform.position = new Vector3(-3f, 0f, Car.transform.position.z);
@@ -236,7 +236,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job29_CrashShowsTheResultsAddsTheCoinsThenTheGameOverScreen()
+    public void CrashShowsTheResultsAddsTheCoinsThenTheGameOverScreen()
     {
         Race();
         Run("hold btnThrottleG", "wait 12");
@@ -268,7 +268,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job30_ReviveWithAnAdResumesAfterTheCountdownWithTheScoreKept()
+    public void ReviveWithAnAdResumesAfterTheCountdownWithTheScoreKept()
     {
         Race();
         Game.score = 1234f;
@@ -289,7 +289,7 @@ public class RaceTests : HostTest
     [Theory]
     [InlineData("btnRestart", "Play0")]
     [InlineData("btnMenu", "Garage")]
-    public void Job31_ResultsRestartOrGoBackToTheGarage(string button, string scene)
+    public void ResultsRestartOrGoBackToTheGarage(string button, string scene)
     {
         Race();
         GameController first = Game;
@@ -302,7 +302,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job32_PauseShowsTheRunAndChangesSettingsLive()
+    public void PauseShowsTheRunAndChangesSettingsLive()
     {
         Race();
         Run("hold btnThrottleG", "wait 8", "tap btnPause");
@@ -345,7 +345,7 @@ public class RaceTests : HostTest
     [Theory]
     [InlineData("btnRate", true, "SDK: store rating page opened")]
     [InlineData("btnCanel", false, "")]
-    public void Job33_RatePanelAfterThreeGoodRuns(string button, bool rated, string printed)
+    public void RatePanelAfterThreeGoodRuns(string button, bool rated, string printed)
     {
         GameMgr.Instance.showOverRateNum = 2;
         Race();
@@ -358,7 +358,7 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void Job34_CarOfferAfterTwoShortRunsBuysByAdsOrMoneyOrCancels()
+    public void CarOfferAfterTwoShortRunsBuysByAdsOrMoneyOrCancels()
     {
         GameMgr.Instance.lastGameTime = 20f;
         Race();
