@@ -60,7 +60,7 @@ public class AdsWL
         h["Platform"] = "Android";
         h["AdsWLVersion"] = "" + AdsWL.gameWLManager.id;
         h["Test"] = "" +AdsWL.bTest;
-        h["orientation"] = "" + (Screen.width > Screen.height ? "landscape":"portrait");
+        h["orientation"] = Screen.width > Screen.height ? "landscape":"portrait";
         string str_params = LitJson.JsonMapper.ToJson(h);
 
         byte[] post_data = Encoding.UTF8.GetBytes(str_params);

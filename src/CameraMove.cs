@@ -54,10 +54,10 @@ public class CameraMove : MonoBehaviour
         {
             _time += Time.deltaTime * points[currentIndex].t;
 
-            currentCamera.position = Vector3.Slerp(points[currentIndex].startPos.transform.position, points[currentIndex].endPos.transform.position, _time / speed);
+            currentCamera.position = Vector3.Slerp(points[currentIndex].startPos.position, points[currentIndex].endPos.position, _time / speed);
             currentCamera.rotation =
-                Quaternion.Slerp(points[currentIndex].startPos.transform.rotation,
-                points[currentIndex].endPos.transform.rotation, _time / speed);
+                Quaternion.Slerp(points[currentIndex].startPos.rotation,
+                points[currentIndex].endPos.rotation, _time / speed);
         }
 
 

@@ -108,7 +108,7 @@ public class CameraRotate : MonoBehaviour
             // idleSmooth starts at 0.0001, then grows about 0.5% plus 0.0001 each frame until
             // clamped at 1. Yaw then gains at most 200 × 0.0002 = 0.04 degrees per frame, so spin
             // speed follows frame rate. A rotateOnOff of 0 or less turns the drift off.
-            idleSmooth += ((0.02f) + idleSmooth) * 0.005f;
+            idleSmooth += (0.02f + idleSmooth) * 0.005f;
             idleSmooth = Mathf.Clamp(idleSmooth, 0f, 1f);
             xDeg += xSpeed * 0.0002f * idleSmooth;
         }

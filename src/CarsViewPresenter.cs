@@ -773,9 +773,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         DestroyCar();
 
         // 实例化汽车
-        GameObject car = Instantiate(GameContext.gameContext.prefabs[id].gameObject);
-
-        CurrCarObj = car;
+        CurrCarObj = Instantiate(GameContext.gameContext.prefabs[id]);
         CurrCarObj.GetComponent<AudioListener>().enabled = false;
 
         //刚体无敌

@@ -11,7 +11,7 @@ public class FengCheAni : MonoBehaviour
     {
         for (int i = 0; i < fengche.Length; i++)
         {
-            fengche[i].transform.Rotate(Vector3.forward * Time.deltaTime * 50f);
+            fengche[i].Rotate(Vector3.forward * Time.deltaTime * 50f);
         }
 
     }

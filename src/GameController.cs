@@ -436,7 +436,7 @@ public class GameController
         {
             // Position and rotation each close about ten times the frame time of the remaining gap
             // per call; at 60 fps that is roughly a sixth per frame.
-            this.lineCarControl.cameraContnier.localPosition = Vector3.Lerp(this.lineCarControl.cameraContnier.transform.localPosition,
+            this.lineCarControl.cameraContnier.localPosition = Vector3.Lerp(this.lineCarControl.cameraContnier.localPosition,
                 Vector3.zero,
                 Time.deltaTime * 10);
             this.lineCarControl.cameraContnier.rotation = Quaternion.Lerp(this.lineCarControl.cameraContnier.rotation,

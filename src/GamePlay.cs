@@ -19,7 +19,7 @@ public class GamePlay : SingleMono<GamePlay>
         GameController controller = new GameController();
         GameMgr.Instance.GameController = controller;
 
-        GameObject car = Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject);
+        GameObject car = Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id]);
         car.transform.position = transform.position;
         car.transform.rotation = transform.rotation;
         car.GetComponent<PlayShare>().SetBodyMaterialColor(CarManager.Instance.currentCar.color);

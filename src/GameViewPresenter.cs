@@ -17,7 +17,6 @@ public class GameViewPresenter : PanelBase<GameViewPresenter>
     public Button btnCamera;
     public Button btnPause;
     public Image imgFull;
-    static Dictionary<string, int> fb;
 
     protected override void Awake()
     {
@@ -142,6 +141,5 @@ public class GameViewPresenter : PanelBase<GameViewPresenter>
     /// </summary>
     private void OnDownOnly(GameObject go)
     {
-        string goName = go.name;
     }
 }

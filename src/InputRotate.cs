@@ -17,7 +17,7 @@ public class InputRotate : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         // A Lerp toward zero by deltaTime removes about a 1/60 share per frame at 60 fps.
         speed = Mathf.Lerp(speed, 0, Time.deltaTime);
-        rotateObj.transform.Rotate(Vector3.up * speed * Time.deltaTime);
+        rotateObj.Rotate(Vector3.up * speed * Time.deltaTime);
     }
 
     public void OnPointerDown(PointerEventData eventData)

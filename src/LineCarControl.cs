@@ -162,7 +162,7 @@ public class LineCarControl : MonoBehaviour
         }
         else
         {
-            backCamera.gameObject.SetActive(false);
+            backCamera.SetActive(false);
             Destroy(startCameraAni.gameObject);
             Destroy(cameraContnier.gameObject);
             
@@ -180,7 +180,7 @@ public class LineCarControl : MonoBehaviour
             fullAudioSource.clip = ResManager.Instance.LoadPrefab(SoundManager.Instance.ResDir + "dq") as AudioClip;
         }
 
-        Body.transform.localPosition = Vector3.zero;
+        Body.localPosition = Vector3.zero;
         enabled = false;
     }
 
@@ -362,10 +362,10 @@ public class LineCarControl : MonoBehaviour
 
         gearPoniterAngleZ = Mathf.Lerp(targetPointAngleZ, 131f, 1 - m_GearFactor);
 
-        v3.x = gearPointer.transform.eulerAngles.x;
-        v3.y = gearPointer.transform.eulerAngles.y;
+        v3.x = gearPointer.eulerAngles.x;
+        v3.y = gearPointer.eulerAngles.y;
         v3.z = gearPoniterAngleZ;
-        gearPointer.transform.rotation = Quaternion.Euler(v3);
+        gearPointer.rotation = Quaternion.Euler(v3);
 
     }
 
@@ -599,7 +599,7 @@ public class LineCarControl : MonoBehaviour
         enabled = false;
         InputSystem.Instance.enabled = true;
         simpleColorCorrection.enabled = false;
-        Body.transform.localPosition = Vector3.zero;
+        Body.localPosition = Vector3.zero;
         overZ = 0f;
         rigi.isKinematic = false;
         collider.isTrigger = false;

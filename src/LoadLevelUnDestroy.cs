@@ -14,11 +14,11 @@ public class LoadLevelUnDestroy : MonoBehaviour
         if (Instance==null)
         {
             Instance = this.gameObject;
-            DontDestroyOnLoad(transform.gameObject);
+            DontDestroyOnLoad(gameObject);
         }
         else
         {
-            Destroy(transform.gameObject);
+            Destroy(gameObject);
         }
     }
 

@@ -156,8 +156,8 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
                     {
                         MapManager.Instance.mapList[i].Locked = false;
                         MapManager.Instance.currentMap = MapManager.Instance.mapList[i];
-                        btnLockeds[i].transform.gameObject.SetActive(false);
-                        btnLockeds[i].transform.parent.gameObject.GetComponent<MapUnLockAni>().Show();
+                        btnLockeds[i].gameObject.SetActive(false);
+                        btnLockeds[i].transform.parent.GetComponent<MapUnLockAni>().Show();
                         UpdateMapbg();
                     }
                     else
@@ -171,8 +171,8 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
                 {
                     MapManager.Instance.currentMap = MapManager.Instance.mapList[i];
                     MapManager.Instance.currentMap.Locked = false;
-                    btnLockeds[i].transform.gameObject.SetActive(false);
-                    btnLockeds[i].transform.parent.gameObject.GetComponent<MapUnLockAni>().Show();
+                    btnLockeds[i].gameObject.SetActive(false);
+                    btnLockeds[i].transform.parent.GetComponent<MapUnLockAni>().Show();
                     UpdateCoins(false);
                     UpdateMapbg();
                     SoundManager.Instance.PlayAudio("buy");
@@ -187,8 +187,8 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
                 {
                     MapManager.Instance.currentMap = MapManager.Instance.mapList[i];
                     MapManager.Instance.currentMap.Locked = false;
-                    btnLockeds[i].transform.gameObject.SetActive(false);
-                    btnLockeds[i].transform.parent.gameObject.GetComponent<MapUnLockAni>().Show();
+                    btnLockeds[i].gameObject.SetActive(false);
+                    btnLockeds[i].transform.parent.GetComponent<MapUnLockAni>().Show();
                     UpdateMapinfo();
                     UpdateMapbg();
                 });
@@ -353,7 +353,7 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
 
     void Load()
     {
-        load.gameObject.SetActive(true);
+        load.SetActive(true);
     }
 
     void UpdateMapinfo()

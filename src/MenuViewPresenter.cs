@@ -20,7 +20,7 @@ public class MenuViewPresenter : PanelBase<MenuViewPresenter>
         RegisterBtn(btnMore, OnBtnMoreClick);
         RegisterBtn(btnPlay, OnBtnPlayClick);
         RegisterBtn(btnExit, OnBtnExitClick);
-        float designedAspect = (float)(854) / (float)(480);
+        float designedAspect = 854f / 480f;
         float aspect = 0;
         float discount = 0;
 

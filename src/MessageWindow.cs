@@ -32,16 +32,16 @@ public class MessageWindow : MonoBehaviour
     {
         this.iGetCoinsUpdate = iGetCoinsUpdate;
         gameObject.SetActive(true);
-        tusi.gameObject.SetActive(false);
-        tanchang.gameObject.SetActive(true);
+        tusi.SetActive(false);
+        tanchang.SetActive(true);
         action?.Invoke();
     }
 
     public void ShowMessageTusi(string mes)
     {
         gameObject.SetActive(true);
-        tusi.gameObject.SetActive(true);
-        tanchang.gameObject.SetActive(false);
+        tusi.SetActive(true);
+        tanchang.SetActive(false);
         txtMessageTuSi.text = mes;
         gameObject.SetActive(true);
     }

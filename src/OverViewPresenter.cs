@@ -176,7 +176,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter>
         else
         {
             txtErrorRoadTime.transform.parent.gameObject.SetActive(false);
-            (txtTotalCoins.transform.parent.position) = (txtErrorRoadTime.transform.parent.position);
+            txtTotalCoins.transform.parent.position = txtErrorRoadTime.transform.parent.position;
         }
         txtTotalCoins.text = overArgs.totalCoins.ToString();
     }

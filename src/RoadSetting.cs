@@ -63,17 +63,17 @@ public class RoadSetting : MonoBehaviour
         {
             for (int i = 0; i < roads.Length; i++)
             {
-                roads[i].gameObject.SetActive(true);
+                roads[i].SetActive(true);
             }
-            roads[this.currentRoad].gameObject.SetActive(false);
+            roads[this.currentRoad].SetActive(false);
             // Wraps backwards: with six roads and currentRoad 0, roads 0 and 5 are hidden.
             if (this.currentRoad - 1 < 0)
             {
-                roads[roads.Length - 1].gameObject.SetActive(false);
+                roads[roads.Length - 1].SetActive(false);
             }
             else
             {
-                roads[this.currentRoad - 1].gameObject.SetActive(false);
+                roads[this.currentRoad - 1].SetActive(false);
             }
         }
 

@@ -183,9 +183,6 @@ public class Sign : MonoBehaviour
     /// <returns></returns>
     IEnumerator UpdateTime()
     {
-        string zz = "00";
-        string m = ":";
-
         while (true)
         {
             // Polls once a second with the same test as Init and ends after revealing the button;

@@ -32,7 +32,7 @@ public class SpawnTime : MonoBehaviour {
     void Start()
     {
         // This single instance is reused; TriggerHideCar deactivates it so it can be placed again.
-        go = Instantiate(addTime) as GameObject;
+        go = Instantiate(addTime);
         go.SetActive(false);
 
         roadWay = RoadSetting.Instance.roadWay;
