@@ -22,7 +22,7 @@ public class AdsWL
 
     }
 
-    private void Reset2()
+    private void ResetRet()
     {
         AdsWL.ret = -1;
     }
@@ -33,11 +33,11 @@ public class AdsWL
         try
         {
             Debug.Log(postRet);
-            LitJson.JsonData jsonSon = LitJson.JsonMapper.ToObject(postRet);
+            LitJson.JsonData json = LitJson.JsonMapper.ToObject(postRet);
 
-            rmd.setRc(int.Parse(jsonSon["rc"].ToString()));
-            rmd.setMsg(jsonSon["msg"].ToString());
-            rmd.setData(jsonSon["data"]);
+            rmd.setRc(int.Parse(json["rc"].ToString()));
+            rmd.setMsg(json["msg"].ToString());
+            rmd.setData(json["data"]);
         }
         catch (Exception e)
         {
@@ -49,7 +49,7 @@ public class AdsWL
 
     public IEnumerator getAds()
     {
-        Reset2();
+        ResetRet();
 
         Hashtable h = new Hashtable();
         h["ServerVersion"] = "1";
@@ -92,7 +92,7 @@ public class AdsWL
             if (rmd.rc == 0)
             {
                 String res = rmd.data.ToString();
-                ParseWeaponsXml(res);
+                ParseAdsXml(res);
 
 
                 FileManager manager = new FileManager();
@@ -112,7 +112,7 @@ public class AdsWL
 
 
 
-    public void ParseWeaponsXml(string text)
+    public void ParseAdsXml(string text)
     {
         XmlDocument xml = new XmlDocument();
         xml.XmlResolver = null;
@@ -151,16 +151,16 @@ public class AdsWL
                 // MenuShowPos
                 try
                 {
-                    string[] splsh = node.InnerText.Split(',');
-                    for (int i = 0; i < splsh.Length; i++)
+                    string[] parts = node.InnerText.Split(',');
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         if (i == 0)
                         {
-                            AdsWL.gameWLManager.menuShowPos.x = int.Parse(splsh[i].Trim());
+                            AdsWL.gameWLManager.menuShowPos.x = int.Parse(parts[i].Trim());
                         }
                         else if (i == 1)
                         {
-                            AdsWL.gameWLManager.menuShowPos.y = int.Parse(splsh[i].Trim());
+                            AdsWL.gameWLManager.menuShowPos.y = int.Parse(parts[i].Trim());
                         }
                     }
 
@@ -176,16 +176,16 @@ public class AdsWL
                 //StoreShowPos
                 try
                 {
-                    string[] splsh = node.InnerText.Split(',');
-                    for (int i = 0; i < splsh.Length; i++)
+                    string[] parts = node.InnerText.Split(',');
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         if (i == 0)
                         {
-                            AdsWL.gameWLManager.storeShowPos.x = int.Parse(splsh[i].Trim());
+                            AdsWL.gameWLManager.storeShowPos.x = int.Parse(parts[i].Trim());
                         }
                         else if (i == 1)
                         {
-                            AdsWL.gameWLManager.storeShowPos.y = int.Parse(splsh[i].Trim());
+                            AdsWL.gameWLManager.storeShowPos.y = int.Parse(parts[i].Trim());
                         }
                     }
 
@@ -201,16 +201,16 @@ public class AdsWL
                 // PlayShowPos
                 try
                 {
-                    string[] splsh = node.InnerText.Split(',');
-                    for (int i = 0; i < splsh.Length; i++)
+                    string[] parts = node.InnerText.Split(',');
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         if (i == 0)
                         {
-                            AdsWL.gameWLManager.playShowPos.x = int.Parse(splsh[i].Trim());
+                            AdsWL.gameWLManager.playShowPos.x = int.Parse(parts[i].Trim());
                         }
                         else if (i == 1)
                         {
-                            AdsWL.gameWLManager.playShowPos.y = int.Parse(splsh[i].Trim());
+                            AdsWL.gameWLManager.playShowPos.y = int.Parse(parts[i].Trim());
                         }
                     }
 
@@ -226,16 +226,16 @@ public class AdsWL
                 // ExitShowPos
                 try
                 {
-                    string[] splsh = node.InnerText.Split(',');
-                    for (int i = 0; i < splsh.Length; i++)
+                    string[] parts = node.InnerText.Split(',');
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         if (i == 0)
                         {
-                            AdsWL.gameWLManager.exitShowPos.x = int.Parse(splsh[i].Trim());
+                            AdsWL.gameWLManager.exitShowPos.x = int.Parse(parts[i].Trim());
                         }
                         else if (i == 1)
                         {
-                            AdsWL.gameWLManager.exitShowPos.y = int.Parse(splsh[i].Trim());
+                            AdsWL.gameWLManager.exitShowPos.y = int.Parse(parts[i].Trim());
                         }
                     }
 
@@ -253,44 +253,44 @@ public class AdsWL
                     if ("ad".Equals(childNode.Name))
                     {
                         GameWL gamewl = new GameWL();
-                        foreach (XmlNode t in childNode)
+                        foreach (XmlNode field in childNode)
                         {
-                            if ("adtype".Equals(t.Name))
+                            if ("adtype".Equals(field.Name))
                             {
                                 try
                                 {
-                                    gamewl.adtype = int.Parse(t.InnerText);
+                                    gamewl.adtype = int.Parse(field.InnerText);
                                     Debug.Log(gamewl.bMenuShow);
                                 }
                                 catch (Exception e)
                                 {
                                 }
                             }
-                            else if ("name".Equals(t.Name))
+                            else if ("name".Equals(field.Name))
                             {
-                                gamewl.name = t.InnerText;
+                                gamewl.name = field.InnerText;
                                 Debug.Log(gamewl.name);
                             }
-                            else if ("package".Equals(t.Name))
+                            else if ("package".Equals(field.Name))
                             {
-                                gamewl.package = t.InnerText;
+                                gamewl.package = field.InnerText;
                                 Debug.Log(gamewl.package);
                             }
-                            else if ("img".Equals(t.Name))
+                            else if ("img".Equals(field.Name))
                             {
-                                gamewl.img = t.InnerText;
+                                gamewl.img = field.InnerText;
                                 Debug.Log(gamewl.img);
                             }
-                            else if ("filename".Equals(t.Name))
+                            else if ("filename".Equals(field.Name))
                             {
-                                gamewl.filename = t.InnerText;
+                                gamewl.filename = field.InnerText;
                                 Debug.Log(gamewl.filename);
                             }
-                            else if ("MenuShow".Equals(t.Name))
+                            else if ("MenuShow".Equals(field.Name))
                             {
                                 try
                                 {
-                                    gamewl.bMenuShow = Boolean.Parse(t.InnerText);
+                                    gamewl.bMenuShow = Boolean.Parse(field.InnerText);
                                     Debug.Log(gamewl.bMenuShow);
                                 }
                                 catch (Exception e)
@@ -298,11 +298,11 @@ public class AdsWL
 
                                 }
                             }
-                            else if ("StoreShow".Equals(t.Name))
+                            else if ("StoreShow".Equals(field.Name))
                             {
                                 try
                                 {
-                                    gamewl.bStoreShow = Boolean.Parse(t.InnerText);
+                                    gamewl.bStoreShow = Boolean.Parse(field.InnerText);
                                     Debug.Log(gamewl.bStoreShow);
                                 }
                                 catch (Exception e)
@@ -310,11 +310,11 @@ public class AdsWL
 
                                 }
                             }
-                            else if ("PlayShow".Equals(t.Name))
+                            else if ("PlayShow".Equals(field.Name))
                             {
                                 try
                                 {
-                                    gamewl.bPlayShow = Boolean.Parse(t.InnerText);
+                                    gamewl.bPlayShow = Boolean.Parse(field.InnerText);
                                     Debug.Log(gamewl.bPlayShow);
                                 }
                                 catch (Exception e)
@@ -322,11 +322,11 @@ public class AdsWL
 
                                 }
                             }
-                            else if ("ExitShow".Equals(t.Name))
+                            else if ("ExitShow".Equals(field.Name))
                             {
                                 try
                                 {
-                                    gamewl.bExitShow = Boolean.Parse(t.InnerText);
+                                    gamewl.bExitShow = Boolean.Parse(field.InnerText);
                                     Debug.Log(gamewl.bExitShow);
                                 }
                                 catch (Exception e)
@@ -334,11 +334,11 @@ public class AdsWL
 
                                 }
                             }
-                            else if ("showinterval".Equals(t.Name))
+                            else if ("showinterval".Equals(field.Name))
                             {
                                 try
                                 {
-                                    gamewl.showinterval = int.Parse(t.InnerText);
+                                    gamewl.showinterval = int.Parse(field.InnerText);
                                     Debug.Log(gamewl.showinterval);
                                 }
                                 catch (Exception e)
@@ -346,11 +346,11 @@ public class AdsWL
 
                                 }
                             }
-                            else if ("showcount".Equals(t.Name))
+                            else if ("showcount".Equals(field.Name))
                             {
                                 try
                                 {
-                                    gamewl.showcount = int.Parse(t.InnerText);
+                                    gamewl.showcount = int.Parse(field.InnerText);
                                     Debug.Log(gamewl.showcount);
                                 }
                                 catch (Exception e)

@@ -93,7 +93,7 @@ public class CameraMove : MonoBehaviour
         }
 
     }
-    IEnumerator ChangeColor(Material ma, float timer)
+    IEnumerator ChangeColor(Material ma, float duration)
     {
         isChanging = true;  //摄像机运动暂停
 
@@ -101,11 +101,11 @@ public class CameraMove : MonoBehaviour
         float t = 0;
         Color ctemp = new Color(0f, 0f, 0f, 0);
         float temp_a = 0;
-        while (t < timer)
+        while (t < duration)
         {
             yield return 1;
             t += Time.deltaTime;
-            temp_a = Mathf.Lerp(0, 1, t / timer);
+            temp_a = Mathf.Lerp(0, 1, t / duration);
             ctemp.a = temp_a;
             ma.color = ctemp;
         }
@@ -113,11 +113,11 @@ public class CameraMove : MonoBehaviour
         // overlay.
         ChangePoint();
         yield return 5;
-        while (h < timer)
+        while (h < duration)
         {
             yield return 1;
             h += Time.deltaTime;
-            temp_a = Mathf.Lerp(1, 0, h / timer);
+            temp_a = Mathf.Lerp(1, 0, h / duration);
             ctemp.a = temp_a;
             ma.color = ctemp;
         }

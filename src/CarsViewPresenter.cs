@@ -190,15 +190,15 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
             param = l_adaptType / l_realType;
         }
 
-        CanvasScaler component = transform.parent.GetComponent<CanvasScaler>();
+        CanvasScaler canvasScaler = transform.parent.GetComponent<CanvasScaler>();
 
         if (param == 0)
         {
-            component.matchWidthOrHeight = 1;
+            canvasScaler.matchWidthOrHeight = 1;
         }
         else
         {
-            component.matchWidthOrHeight = 0;
+            canvasScaler.matchWidthOrHeight = 0;
         }
         #endregion
     }
@@ -334,7 +334,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
                 break;
             // 金币购买
             case UnLockType.Coin:
-                if (PlayerManager.Instance.GetCoins( (int)CarManager.Instance.currentCar.Price))
+                if (PlayerManager.Instance.SpendCoins( (int)CarManager.Instance.currentCar.Price))
                 {
                     //  刷新当前车信息
                     CarManager.Instance.currentCar.Locked = false;
@@ -400,7 +400,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         switch (CarManager.Instance.currentCar.NextSpeedCoinOrDiamond)
         {
             case CoinDiamond.Coins:
-                if (PlayerManager.Instance.GetCoins(CarManager.Instance.currentCar.NextSpeedPrice))
+                if (PlayerManager.Instance.SpendCoins(CarManager.Instance.currentCar.NextSpeedPrice))
                 {
                     // 速度等级加1
                     CarManager.Instance.currentCar.SpeedLevel += 1;
@@ -438,7 +438,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         switch (CarManager.Instance.currentCar.NextBrakeCoinsOrDiamond)
         {
             case CoinDiamond.Coins:
-                if (PlayerManager.Instance.GetCoins(CarManager.Instance.currentCar.NextBrakePrice))
+                if (PlayerManager.Instance.SpendCoins(CarManager.Instance.currentCar.NextBrakePrice))
                 {
                     // 刹车等级加1
                     CarManager.Instance.currentCar.BrakeLevel += 1;
@@ -477,7 +477,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         switch (CarManager.Instance.currentCar.NextFuelCoinsOrDiamond)
         {
             case CoinDiamond.Coins:
-                if (PlayerManager.Instance.GetCoins(CarManager.Instance.currentCar.NextFuelPrice))
+                if (PlayerManager.Instance.SpendCoins(CarManager.Instance.currentCar.NextFuelPrice))
                 {
                     // 油量等级加1
                     CarManager.Instance.currentCar.FuelLevel += 1;
@@ -516,7 +516,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         switch (CarManager.Instance.currentCar.NextAccCoinsOrPrice)
         {
             case CoinDiamond.Coins:
-                if (PlayerManager.Instance.GetCoins(CarManager.Instance.currentCar.NextAccCoins))
+                if (PlayerManager.Instance.SpendCoins(CarManager.Instance.currentCar.NextAccCoins))
                 {
                     // 加速等级加1
                     CarManager.Instance.currentCar.AccLevel += 1;
@@ -571,7 +571,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         if (CarManager.Instance.currentCar.Locked)
         {
             SoundManager.Instance.PlayAudio("error");
-            UIAnimation.Instance.Rotateeee(btnBuyCar.transform);
+            UIAnimation.Instance.Shake(btnBuyCar.transform);
         }
         else
         {
@@ -584,7 +584,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
     /// </summary>
     private void OnBtnApplyColorClick()
     {
-        if (PlayerManager.Instance.GetCoins(1000))
+        if (PlayerManager.Instance.SpendCoins(1000))
         {
             PreviewLabs.PlayerPrefs.SetColor(CarManager.Instance.currentCar.CarnName, CarManager.Instance.currentColor);
             UpdateCoins(false);
@@ -966,11 +966,11 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
         }
     }
 
-    private void CreateBigGift(GameObject g)
+    private void CreateBigGift(GameObject prefab)
     {
-        GameObject largeGift = Instantiate(g, UIGameObject.transform);
-        largeGift.transform.localPosition= Vector3.zero;
-        largeGift.transform.localEulerAngles = Vector3.zero;
-        largeGift.transform.localScale = Vector3.one;
+        GameObject panel = Instantiate(prefab, UIGameObject.transform);
+        panel.transform.localPosition= Vector3.zero;
+        panel.transform.localEulerAngles = Vector3.zero;
+        panel.transform.localScale = Vector3.one;
     }
 }

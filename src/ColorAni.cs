@@ -16,11 +16,11 @@ public class ColorAni : MonoBehaviour
     public Color b;
     public System.Action action;
 
-    public void Show(System.Action AC)
+    public void Show(System.Action callback)
     {
         gameObject.SetActive(true);
         enabled = true;
-        action = AC;
+        action = callback;
         timer = 0f;
     }
 

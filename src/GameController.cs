@@ -379,12 +379,12 @@ public class GameController
     /// <summary>
     /// 使用氮气开关
     /// </summary>
-    public void CarFull(bool b)
+    public void CarFull(bool on)
     {
         // The flag is set first and cleared again if the tank is empty, so a press with no fuel
         // plays no sound and leaves MaxSpeed unchanged.
-        this.lineCarControl.useFull = b;
-        if (b)
+        this.lineCarControl.useFull = on;
+        if (on)
         {
             if (lineCarControl.Fuel > 0)
             {
@@ -488,7 +488,7 @@ public class GameController
     /// <summary>
     /// 撞车结束
     /// </summary>
-    public void CarCollisionOver(GameObject obj)
+    public void CarCollisionOver(GameObject aiCar)
     {
         // Skid sound and marks, looping audio and the front light are stopped before the results
         // are built.
@@ -515,7 +515,7 @@ public class GameController
 
         // The AI car that was hit goes back to the pool, and then the player car enters its crash
         // state.
-        PoolW.Instance.HideAICar(obj);
+        PoolW.Instance.HideAICar(aiCar);
         this.lineCarControl.CollisionOver(true);
 
         // 计分
@@ -869,7 +869,7 @@ public class GameController
             overtake = true;
             overtaketime = 3f;
             overtakeComboCount++;
-            int a = overtakeComboCount * 100;
+            int overtakeScore = overtakeComboCount * 100;
             // These use ==, so each fires only on the overtake that brings the combo to exactly
             // 10, 30 or 50.
             if (overtakeComboCount == 10 && !Player.B_On_Fire_Bronze)
@@ -888,8 +888,8 @@ public class GameController
                 GameManager.unlockAchievement("ACHIEVEMENT_ID_COMBO_3");
             }
             PanelBase<GameInfoViewPresenter>.Instance.ShowOrHideOverTake(true, overtakeComboCount);
-            PanelBase<GameInfoViewPresenter>.Instance.ShowOverTakeScore(isRight, a.ToString());
-            this.score += a;
+            PanelBase<GameInfoViewPresenter>.Instance.ShowOverTakeScore(isRight, overtakeScore.ToString());
+            this.score += overtakeScore;
         }
     }
 }

@@ -58,26 +58,26 @@ public class GameViewPresenter : PanelBase<GameViewPresenter>
     /// </summary>
     private void AddEventAlways(Button btn)
     {
-        EventTriggerListener getButtonEvent = btn.gameObject.AddComponent<EventTriggerListener>();
-        getButtonEvent.onDown = OnDownAlways;
-        getButtonEvent.onUp = OnUpAlways;
+        EventTriggerListener listener = btn.gameObject.AddComponent<EventTriggerListener>();
+        listener.onDown = OnDownAlways;
+        listener.onUp = OnUpAlways;
     }
     /// <summary>
     /// 只关心点击瞬间的事件
     /// </summary>
     private void AddEventDown(Button btn)
     {
-        EventTriggerListener getButtonEvent = btn.gameObject.AddComponent<EventTriggerListener>();
-        getButtonEvent.onDown = OnDownOnly;
+        EventTriggerListener listener = btn.gameObject.AddComponent<EventTriggerListener>();
+        listener.onDown = OnDownOnly;
     }
     public void UpdateImgFull(float f)
     {
         imgFull.fillAmount = f * 0.1f;
     }
-    private void UseFull(bool flag)
+    private void UseFull(bool pressed)
     {
-        GameMgr.Instance.GameController.useFull = flag;
-        GameMgr.Instance.GameController.CarFull(flag);
+        GameMgr.Instance.GameController.useFull = pressed;
+        GameMgr.Instance.GameController.CarFull(pressed);
     }
     public void ShowPanel()
     {
@@ -87,39 +87,39 @@ public class GameViewPresenter : PanelBase<GameViewPresenter>
     {
         UIGameObject.SetActive(false);
     }
-    void BtnAlways(GameObject go, bool b)
+    void BtnAlways(GameObject go, bool pressed)
     {
         switch (go.name)
         {
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = pressed;
                 break;
             case "btnSteerRight":
-                InputSystem.Instance.right = b;
+                InputSystem.Instance.right = pressed;
                 break;
             case "btnBrakeW":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
             case "btnBrakeA2":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(pressed);
                 break;
             case "btnThrottleG":
-                InputSystem.Instance.Accel(b);
+                InputSystem.Instance.Accel(pressed);
                 break;
             case "btnThrottleW":
-                InputSystem.Instance.Accel(b);
+                InputSystem.Instance.Accel(pressed);
                 break;
             case "btnThrottleA":
-                InputSystem.Instance.Accel(b);
+                InputSystem.Instance.Accel(pressed);
                 break;
             case "btnFull":
-                UseFull(b);
+                UseFull(pressed);
                 break;
             default:
                 break;

@@ -30,12 +30,12 @@ public class InputSystem : MonoBehaviour
     public float accelSmooth = 0.5f;
 
     private float accelTimer;
-    public void SwitchController(int i)
+    public void SwitchController(int controlType)
     {
         sWheelControl = false;
         arrowInput = false;
         accelInput = false;
-        if (i == 0)
+        if (controlType == 0)
         {
 
             wControll.SetActive(false);
@@ -43,14 +43,14 @@ public class InputSystem : MonoBehaviour
             gControll.SetActive(true);
             accelInput = true;
         }
-        if (i == 1)
+        if (controlType == 1)
         {
             wControll.SetActive(false);
             aControll.SetActive(true);
             gControll.SetActive(false);
             arrowInput = true;
         }
-        if (i == 2)
+        if (controlType == 2)
         {
             wControll.SetActive(true);
             aControll.SetActive(false);

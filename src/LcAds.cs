@@ -42,7 +42,7 @@ public class LcAds : MonoBehaviour
         {
             byte[] res = manager.ReadFile(manager.PathForFile("WL.wat"));
             String tj = System.Text.Encoding.Default.GetString(res);
-            adsWL.ParseWeaponsXml(tj);
+            adsWL.ParseAdsXml(tj);
             AdsWL.gameWLManager.loadTextures();
         }
         catch (Exception e )

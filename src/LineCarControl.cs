@@ -91,7 +91,7 @@ public class LineCarControl : MonoBehaviour
     private float targetAngleCameraX;
     private float targetAngleCameraXspeed;
 
-    private float f;
+    private float pedalFactor;
 
     private Quaternion target;
     private Quaternion wheelTarget;
@@ -280,8 +280,8 @@ public class LineCarControl : MonoBehaviour
             cameraspeed = 2;
         }
 
-        f = accel + brake + full;
-        f = Mathf.Clamp(f, 0f, 1f) ;
+        pedalFactor = accel + brake + full;
+        pedalFactor = Mathf.Clamp(pedalFactor, 0f, 1f) ;
 
         if (speed * 3.6f >= MaxSpeed)
         {
@@ -310,7 +310,7 @@ public class LineCarControl : MonoBehaviour
        
         transform.Translate(Vector3.right * Time.deltaTime * speed * Mathf.Sin(Mathf.Deg2Rad * Xspeed * steer) * 1.3f);
 
-        target = Quaternion.Euler(bodyRotationX * f, bodyRotationY * steer, bodyRotationZ * steer);
+        target = Quaternion.Euler(bodyRotationX * pedalFactor, bodyRotationY * steer, bodyRotationZ * steer);
 
         Body.rotation = Quaternion.Lerp(Body.rotation, target, 0.2f);
 
@@ -481,8 +481,8 @@ public class LineCarControl : MonoBehaviour
     private void CalculateGearFactor()
     {
 
-        float f = Mathf.InverseLerp(0.2f * m_GearNum, 0.2f * (m_GearNum + 1), CurrentSpeed / MaxSpeed);
-        m_GearFactor = Mathf.Lerp(m_GearFactor, f, Time.deltaTime * 5);
+        float targetGearFactor = Mathf.InverseLerp(0.2f * m_GearNum, 0.2f * (m_GearNum + 1), CurrentSpeed / MaxSpeed);
+        m_GearFactor = Mathf.Lerp(m_GearFactor, targetGearFactor, Time.deltaTime * 5);
     }
 
     private void CalculateRevs()
@@ -547,8 +547,8 @@ public class LineCarControl : MonoBehaviour
                 SoundManager.Instance.PlayAudio("medium_horn_1");
             }
             SoundManager.Instance.PlayAudio("ZQ", transform.position);
-            float s = col.gameObject.GetComponent<CarAI>().speed;
-            if (speed - s > 10 || Vector3.Angle(transform.forward, col.transform.forward) > 90f)
+            float aiSpeed = col.gameObject.GetComponent<CarAI>().speed;
+            if (speed - aiSpeed > 10 || Vector3.Angle(transform.forward, col.transform.forward) > 90f)
             {
                 if (MapManager.Instance.currentMap.type != ModeType.No)
                 {
@@ -641,12 +641,12 @@ public class LineCarControl : MonoBehaviour
     /// <summary>
     /// 刹车 刹车灯  打开关闭 副轮胎滑痕
     /// </summary>
-    /// <param name="b"></param>
-    public void OnBrakeSkid(bool b)
+    /// <param name="braking"></param>
+    public void OnBrakeSkid(bool braking)
     {
-        rearLight.SetActive(b);
+        rearLight.SetActive(braking);
 
-        if (b)
+        if (braking)
         {
             if (speed > 27f && !GameMgr.Instance.over)
             {

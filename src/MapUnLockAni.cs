@@ -33,16 +33,16 @@ public class MapUnLockAni : MonoBehaviour
             // Doubled time makes timer reach 1 after 0.5 s; at timer 0.25 the lower rect keeps 75%
             // of its height.
             timer += Time.deltaTime*2;
-            float upHeigh = Mathf.Lerp(tempUp.y, 33.3f, timer / 1);
-            Vector2 upRectV2;
-            upRectV2.x = tempUp.x;
-            upRectV2.y = upHeigh;
-            UpRectTransform.sizeDelta = upRectV2;
+            float height = Mathf.Lerp(tempUp.y, 33.3f, timer / 1);
+            Vector2 size;
+            size.x = tempUp.x;
+            size.y = height;
+            UpRectTransform.sizeDelta = size;
 
-            upHeigh = Mathf.Lerp(tempDown.y, 0, timer / 1);
-            upRectV2.x = tempDown.x;
-            upRectV2.y = upHeigh;
-            DownRectTransform.sizeDelta = upRectV2;
+            height = Mathf.Lerp(tempDown.y, 0, timer / 1);
+            size.x = tempDown.x;
+            size.y = height;
+            DownRectTransform.sizeDelta = size;
 
 
             if (timer > 1)

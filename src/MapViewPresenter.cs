@@ -167,7 +167,7 @@ public class MapViewPresenter : PanelBase<MapViewPresenter>, IGetCoinsUpdate
                 }, null);
                 break;
             case UnLockType.Coin:
-                if (PlayerManager.Instance.GetCoins((int)MapManager.Instance.mapList[i].Price))
+                if (PlayerManager.Instance.SpendCoins((int)MapManager.Instance.mapList[i].Price))
                 {
                     MapManager.Instance.currentMap = MapManager.Instance.mapList[i];
                     MapManager.Instance.currentMap.Locked = false;

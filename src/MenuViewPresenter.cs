@@ -21,15 +21,15 @@ public class MenuViewPresenter : PanelBase<MenuViewPresenter>
         RegisterBtn(btnPlay, OnBtnPlayClick);
         RegisterBtn(btnExit, OnBtnExitClick);
         float designedAspect = 854f / 480f;
-        float aspect = 0;
+        float screenWidth = 0;
         float discount = 0;
 
-        aspect = Screen.width;
+        screenWidth = Screen.width;
         var height = Screen.height;
-        float aspect_ = aspect / height;
-        if (aspect_ < designedAspect)
+        float screenAspect = screenWidth / height;
+        if (screenAspect < designedAspect)
         {
-            discount = designedAspect / aspect_;
+            discount = designedAspect / screenAspect;
         }
 
         var canvasScaler = transform.parent.GetComponent<CanvasScaler>();

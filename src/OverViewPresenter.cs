@@ -39,7 +39,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter>
     {
         base.Awake();
 
-        RegisterBtn(btnCancel, btnCancelActive);
+        RegisterBtn(btnCancel, OnBtnCancelClick);
         RegisterBtn(btnFree, OnBtnFreeClick);
         RegisterBtn(btnMenu, OnBtnMenuClick);
         RegisterBtn(btnRestart, OnBtnRestartClick);
@@ -57,7 +57,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter>
     {
         GameMgr.Instance.RestartGame();
     }
-    void btnCancelActive()
+    void OnBtnCancelClick()
     {
         tangkuangAni.enabled = false;
         GameManager.GameOver(ShowOver);
@@ -110,7 +110,7 @@ public class OverViewPresenter : PanelBase<OverViewPresenter>
 
         PlayerManager.Instance.AddCoins(overArgs.totalCoins);
 
-        GameManager.submitScore("YOUR_LEADERBOARD_ID", PlayerManager.Instance.BasetScore);
+        GameManager.submitScore("YOUR_LEADERBOARD_ID", PlayerManager.Instance.BestScore);
 
         if (MapManager.Instance.currentMap.type == ModeType.One)
         {
@@ -181,19 +181,19 @@ public class OverViewPresenter : PanelBase<OverViewPresenter>
         txtTotalCoins.text = overArgs.totalCoins.ToString();
     }
 
-    GameObject CreateGameObject(GameObject g)
+    GameObject CreateGameObject(GameObject prefab)
     {
 
-        GameObject game;
+        GameObject instance;
 
-        game = Instantiate<GameObject>(g, UIGameObject.transform);
+        instance = Instantiate<GameObject>(prefab, UIGameObject.transform);
 
-        game.transform.localPosition = Vector3.zero;
+        instance.transform.localPosition = Vector3.zero;
 
-        game.transform.localScale = Vector3.one;
+        instance.transform.localScale = Vector3.one;
 
-        game.transform.localEulerAngles = Vector3.zero;
+        instance.transform.localEulerAngles = Vector3.zero;
 
-        return game;
+        return instance;
     }
 }

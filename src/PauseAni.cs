@@ -13,7 +13,7 @@ public class PauseAni : MonoBehaviour
     float t;
     public Sprite[] daosu;
 
-    int num = 4;
+    int count = 4;
     int fontsize = 50;
      
     public void Show(System.Action a)
@@ -21,8 +21,8 @@ public class PauseAni : MonoBehaviour
         fontsize = 150;
         action = a;
         t= 0f;
-        num=4;
-        img.sprite = daosu[num - 1];
+        count=4;
+        img.sprite = daosu[count - 1];
         img.SetNativeSize();
         gameObject.SetActive(true);
     }
@@ -38,9 +38,9 @@ public class PauseAni : MonoBehaviour
         if (t >= 1f)
         {
             transform.localScale = Vector3.one;
-            num -= 1;
+            count -= 1;
             t = 0f;
-            if(num==0)
+            if(count==0)
             {
                 if(action!=null)
                 {
@@ -51,7 +51,7 @@ public class PauseAni : MonoBehaviour
                 return;
             }
 
-            img.sprite = daosu[num - 1];
+            img.sprite = daosu[count - 1];
             img.SetNativeSize();
         }
     }

@@ -91,11 +91,11 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter>
 
     }
 
-    void LoadScene(bool b)
+    void LoadScene(bool toGarage)
     {
         Time.timeScale = 1;
 
-        if (b)
+        if (toGarage)
             SceneManager.LoadScene(GameMgr.Instance.garageName);
         else
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
@@ -163,9 +163,9 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter>
 
         UpdateSound(SetManager.Instance.SoundMute);
     }
-    void UpdateSound(bool b)
+    void UpdateSound(bool muted)
     {
-        if (b)
+        if (muted)
         {
             imgoffsound.gameObject.SetActive(true);
             imgonsound.gameObject.SetActive(false);
@@ -179,9 +179,9 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter>
 
     }
 
-    void UpdateMirrors(bool b)
+    void UpdateMirrors(bool on)
     {
-        if (b)
+        if (on)
         {
             imgonmirrors.gameObject.SetActive(true);
             imgoffmirrors.gameObject.SetActive(false);
@@ -322,7 +322,7 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter>
         GameMgr.Instance.GameController.currentCameraParentIndex = i;
     }
 
-    public void UpdatePauseInfo(int score, float dis, int miss, float high)
+    public void UpdatePauseInfo(int score, float dis, int miss, float highSpeedTime)
     {
         txtScore.text = score.ToString();
 
@@ -330,42 +330,42 @@ public class PauseViewPresenter : PanelBase<PauseViewPresenter>
 
         txtMiss.text = miss.ToString();
 
-        txtHightSpeed.text = high.ToString("0.0") + "SEC";
+        txtHightSpeed.text = highSpeedTime.ToString("0.0") + "SEC";
     }
 
     public void CreateReminder()
     {
-        GameObject g = GameObject.Instantiate<GameObject>(Reminder, UIGameObject.transform.parent);
+        GameObject reminder = GameObject.Instantiate<GameObject>(Reminder, UIGameObject.transform.parent);
 
-        g.transform.localPosition = Vector3.zero;
-        g.transform.localRotation = Quaternion.identity;
+        reminder.transform.localPosition = Vector3.zero;
+        reminder.transform.localRotation = Quaternion.identity;
 
         Pause();
     }
 
     public void CreateFristTs(TStype ts)
     {
-        GameObject _ts = null;
+        GameObject tipPrefab = null;
         switch (ts)
         {
             case TStype.HighSpeed:
-                _ts = tsHighSpeed;
+                tipPrefab = tsHighSpeed;
                 break;
             case TStype.OverTake:
-                _ts = tsOverTake;
+                tipPrefab = tsOverTake;
                 break;
             case TStype.OverTakeCombo:
-                _ts = tsOverTakeCombo;
+                tipPrefab = tsOverTakeCombo;
                 break;
             case TStype.ErrorRoad:
-                _ts = tsErrorRoad;
+                tipPrefab = tsErrorRoad;
                 break;
         }
 
-        GameObject g = GameObject.Instantiate<GameObject>(_ts, UIGameObject.transform.parent);
+        GameObject tip = GameObject.Instantiate<GameObject>(tipPrefab, UIGameObject.transform.parent);
 
-        g.transform.localPosition = Vector3.zero;
-        g.transform.localRotation = Quaternion.identity;
+        tip.transform.localPosition = Vector3.zero;
+        tip.transform.localRotation = Quaternion.identity;
 
         Pause();
     }

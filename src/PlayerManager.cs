@@ -20,7 +20,7 @@ public class PlayerManager : Single<PlayerManager>
     /// <summary>
     /// Spends n coins; false, and nothing spent, when the balance is too low.
     /// </summary>
-    public bool GetCoins(int n)
+    public bool SpendCoins(int n)
     {
         if (player.Coins < n)
         {
@@ -89,7 +89,7 @@ public class PlayerManager : Single<PlayerManager>
     /// <summary>
     /// The best score of the three modes, sent to the leaderboard.
     /// </summary>
-    public int BasetScore
+    public int BestScore
     {
         get
         {

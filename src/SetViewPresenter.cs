@@ -60,9 +60,9 @@ public class SetViewPresenter : PanelBase<SetViewPresenter>
         SetManager.Instance.CameraType = i;
     }
 
-    void UpdateSound(bool b)
+    void UpdateSound(bool muted)
     {
-        if (b)
+        if (muted)
         {
             imgoffsound.gameObject.SetActive(true);
             imgonsound.gameObject.SetActive(false);
@@ -76,9 +76,9 @@ public class SetViewPresenter : PanelBase<SetViewPresenter>
 
     }
 
-    void UpdateMirrors(bool b)
+    void UpdateMirrors(bool on)
     {
-        if (b)
+        if (on)
         {
             imgonmirrors.gameObject.SetActive(true);
             imgoffmirrors.gameObject.SetActive(false);

@@ -3,7 +3,7 @@
  * coroutine on this component that waits, then every frame adds Time.deltaTime to a timer and
  * lerps a property by timer over duration. Because both the wait and the timer use scaled time,
  * tweens stall when Time.timeScale is zero, and they stop if this component or its object is
- * disabled or destroyed. TipViewAni and Rotateeee are separate effects that do not take a start
+ * disabled or destroyed. TipViewAni and Shake are separate effects that do not take a start
  * and end value.
  */
 using UnityEngine;
@@ -365,15 +365,15 @@ public class UIAnimation : MonoBehaviour
 
     }
 
-    public void Rotateeee(Transform tran)
+    public void Shake(Transform tran)
     {
-        StartCoroutine(Rotateee(tran));
+        StartCoroutine(ShakeRoutine(tran));
     }
     /// <summary>
     /// Shakes tran for 45 frames with a random z angle between -10 and 10 degrees, then sets all
     /// angles to zero, clearing any x or y rotation too.
     /// </summary>
-    IEnumerator Rotateee(Transform tran)
+    IEnumerator ShakeRoutine(Transform tran)
     {
         Vector3 temp;
 

@@ -19,8 +19,8 @@ namespace UnityStandardAssets.ImageEffects
             var cachedTransform = m_camera.transform;
 
             //attach the ray to the center of the cam
-            RaycastHit ray;
-            if (Physics.Raycast(cachedTransform.position, cachedTransform.forward, out ray))
+            RaycastHit hit;
+            if (Physics.Raycast(cachedTransform.position, cachedTransform.forward, out hit))
             {
             }
         }
