@@ -30,7 +30,7 @@ public class BigGiftPanel : MonoBehaviour
     /// </summary>
     void Geted()
     {
-        PanelBase<CarsViewPresenter>.Instance.UpdatePanel();
+        CarsViewPresenter.Instance.UpdatePanel();
         Destroy(gameObject);
     }
 }

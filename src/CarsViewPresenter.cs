@@ -288,8 +288,8 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
     private void OnBtnNextClick()
     {
         SoundManager.Instance.PlayAudio("ButtonClick");
-        PanelBase<MapViewPresenter>.Instance.ShowPanel();
-        PanelBase<MapViewPresenter>.Instance.ShowScene(true);
+        MapViewPresenter.Instance.ShowPanel();
+        MapViewPresenter.Instance.ShowScene(true);
     }
 
     // 显示下一辆车
@@ -615,7 +615,7 @@ public class CarsViewPresenter : PanelBase<CarsViewPresenter>,IGetCoinsUpdate
             cameraRotate.ClearTarget();
         }
 
-        PanelBase<SetViewPresenter>.Instance.ShowSeting();
+        SetViewPresenter.Instance.ShowSeting();
     }
 
     // 点击调色板材质按钮事件 

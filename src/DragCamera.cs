@@ -80,7 +80,7 @@ public class DragCamera : MonoBehaviour, IDragHandler, IPointerUpHandler, IPoint
         wander = true;
         cr.Hide();
         cm.PlayCameraAni();
-        PanelBase<CarsViewPresenter>.Instance.EnterCameraWander();
+        CarsViewPresenter.Instance.EnterCameraWander();
     }
 
     public void OutCameraWander()
@@ -92,7 +92,7 @@ public class DragCamera : MonoBehaviour, IDragHandler, IPointerUpHandler, IPoint
             cr.Show();
             cm.gameObject.SetActive(false);
             time = 0f;
-            PanelBase<CarsViewPresenter>.Instance.ExitCameraWander();
+            CarsViewPresenter.Instance.ExitCameraWander();
         });
         wander = false;
     }

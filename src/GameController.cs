@@ -245,29 +245,29 @@ public class GameController
         // Vector3 is a struct, so this takes a copy; GameUpdate later changes only its z.
         this.follow3 = GamePlay.Instance.follow;
 
-        PanelBase<GameViewPresenter>.Instance.UpdateImgFull(this.lineCarControl.Fuel);
+        GameViewPresenter.Instance.UpdateImgFull(this.lineCarControl.Fuel);
 
-        PanelBase<PauseViewPresenter>.Instance.SetDefController();
+        PauseViewPresenter.Instance.SetDefController();
 
         // 时间特殊模式，分数变时间
         if (MapManager.Instance.currentMap.type == ModeType.Timer)
         {
             // Timer mode shows the countdown image and disables its movement animation component.
-            PanelBase<GameInfoViewPresenter>.Instance.imgTime.gameObject.SetActive(true);
-            PanelBase<GameInfoViewPresenter>.Instance.uiMoveAni.enabled = false;
+            GameInfoViewPresenter.Instance.imgTime.gameObject.SetActive(true);
+            GameInfoViewPresenter.Instance.uiMoveAni.enabled = false;
         }
         else
         {
-            PanelBase<GameInfoViewPresenter>.Instance.imgTime.gameObject.SetActive(false);
+            GameInfoViewPresenter.Instance.imgTime.gameObject.SetActive(false);
             // Without the countdown, the pause and camera buttons move up to the hidden time
             // image's height and keep their own x and z.
-            PanelBase<GameViewPresenter>.Instance.btnPause.transform.position = new Vector3(PanelBase<GameViewPresenter>.Instance.btnPause.transform.position.x,
-                PanelBase<GameInfoViewPresenter>.Instance.imgTime.transform.position.y,
-                PanelBase<GameViewPresenter>.Instance.btnPause.transform.position.z);
+            GameViewPresenter.Instance.btnPause.transform.position = new Vector3(GameViewPresenter.Instance.btnPause.transform.position.x,
+                GameInfoViewPresenter.Instance.imgTime.transform.position.y,
+                GameViewPresenter.Instance.btnPause.transform.position.z);
 
-            PanelBase<GameViewPresenter>.Instance.btnCamera.transform.position = new Vector3(PanelBase<GameViewPresenter>.Instance.btnCamera.transform.position.x,
-               PanelBase<GameInfoViewPresenter>.Instance.imgTime.transform.position.y,
-               PanelBase<GameViewPresenter>.Instance.btnCamera.transform.position.z);
+            GameViewPresenter.Instance.btnCamera.transform.position = new Vector3(GameViewPresenter.Instance.btnCamera.transform.position.x,
+               GameInfoViewPresenter.Instance.imgTime.transform.position.y,
+               GameViewPresenter.Instance.btnCamera.transform.position.z);
         }
 
         // init car and trigger
@@ -299,13 +299,13 @@ public class GameController
     {
         // The game stays paused while the animation plays; the callback marks the run as started,
         // stamps starTime for run length and time achievements, enables spawning and resumes.
-        PanelBase<PauseViewPresenter>.Instance.Pause();
-        PanelBase<PauseViewPresenter>.Instance.pauseAni.Show(() =>
+        PauseViewPresenter.Instance.Pause();
+        PauseViewPresenter.Instance.pauseAni.Show(() =>
         {
             start = true;
             starTime = Time.time;
             spawnParent.enabled = true;
-            PanelBase<PauseViewPresenter>.Instance.Resume();
+            PauseViewPresenter.Instance.Resume();
         });
     }
 
@@ -337,7 +337,7 @@ public class GameController
             if (lineCarControl.Fuel > 0)
             {
                 lineCarControl.Fuel -= Time.deltaTime;
-                PanelBase<GameViewPresenter>.Instance.UpdateImgFull(this.lineCarControl.Fuel);
+                GameViewPresenter.Instance.UpdateImgFull(this.lineCarControl.Fuel);
                 cameraTempPos.z = -2f;
                 camerafieldOfViewTarget = 80f;
             }
@@ -360,7 +360,7 @@ public class GameController
             {
                 lineCarControl.Fuel = full;
             }
-            PanelBase<GameViewPresenter>.Instance.UpdateImgFull(this.lineCarControl.Fuel);
+            GameViewPresenter.Instance.UpdateImgFull(this.lineCarControl.Fuel);
         }
 
 
@@ -368,7 +368,7 @@ public class GameController
         UpdateDistanceAndSomeThing();
 
         // 时速
-        PanelBase<GameInfoViewPresenter>.Instance.UpdateCurrentSpeed(this.lineCarControl.CurrentSpeed);
+        GameInfoViewPresenter.Instance.UpdateCurrentSpeed(this.lineCarControl.CurrentSpeed);
     }
 
     public void LateUpdate()
@@ -557,7 +557,7 @@ public class GameController
         // This is stored only after the offer check above, so that check compared against the
         // previous run's length.
         GameMgr.Instance.lastGameTime = Time.time - starTime;
-        PanelBase<OverViewPresenter>.Instance.ShowPanel(args);
+        OverViewPresenter.Instance.ShowPanel(args);
     }
 
     /// <summary>
@@ -569,16 +569,16 @@ public class GameController
         // starTime is reset, so run length and time achievements count from the resume while
         // score, distance and combo carry on.
         this.lineCarControl.GetLife();
-        PanelBase<OverViewPresenter>.Instance.HidePanel();
-        PanelBase<OverViewPresenter>.Instance.enabled = false;
-        PanelBase<PauseViewPresenter>.Instance.Pause();
-        PanelBase<PauseViewPresenter>.Instance.pauseAni.Show(() =>
+        OverViewPresenter.Instance.HidePanel();
+        OverViewPresenter.Instance.enabled = false;
+        PauseViewPresenter.Instance.Pause();
+        PauseViewPresenter.Instance.pauseAni.Show(() =>
         {
             this.start = true;
             this.starTime = Time.time;
             this.spawnParent.enabled = true;
-            PanelBase<PauseViewPresenter>.Instance.Resume();
-            PanelBase<GameInfoViewPresenter>.Instance.ShowPanel();
+            PauseViewPresenter.Instance.Resume();
+            GameInfoViewPresenter.Instance.ShowPanel();
         });
     }
 
@@ -605,7 +605,7 @@ public class GameController
             if (PlayerManager.Instance.FristHS)
             {
                 PlayerManager.Instance.FristHS = false;
-                PanelBase<PauseViewPresenter>.Instance.CreateFristTs(TStype.HighSpeed);
+                PauseViewPresenter.Instance.CreateFristTs(TStype.HighSpeed);
             }
             // 超速分数
             highSpeedAll += Time.deltaTime;
@@ -613,14 +613,14 @@ public class GameController
             // current streak shown on screen and is reset when speed drops.
             highSpeedOnce += Time.deltaTime;
 
-            PanelBase<GameInfoViewPresenter>.Instance.UpdateHighSpeed(highSpeedOnce);
-            PanelBase<GameInfoViewPresenter>.Instance.ShowOrHideHighSpeed(true);
+            GameInfoViewPresenter.Instance.UpdateHighSpeed(highSpeedOnce);
+            GameInfoViewPresenter.Instance.ShowOrHideHighSpeed(true);
 
             // High speed scores 50 points per second and middle speed 30, so four seconds at high
             // speed add 200.
             this.score += 50f * Time.deltaTime;
 
-            PanelBase<GameInfoViewPresenter>.Instance.UpdateScore((int)score);
+            GameInfoViewPresenter.Instance.UpdateScore((int)score);
         }
         else // middle speed
         {
@@ -629,12 +629,12 @@ public class GameController
             {
                 this.score += 30f * Time.deltaTime;
 
-                PanelBase<GameInfoViewPresenter>.Instance.UpdateScore((int)score);
+                GameInfoViewPresenter.Instance.UpdateScore((int)score);
             }
 
             // Any frame below high speed ends the streak, even at middle speed.
             highSpeedOnce = 0;
-            PanelBase<GameInfoViewPresenter>.Instance.ShowOrHideHighSpeed(false);
+            GameInfoViewPresenter.Instance.ShowOrHideHighSpeed(false);
         }
     }
 
@@ -646,14 +646,14 @@ public class GameController
         overtaketime -= Time.deltaTime;
 
         // The combo bar gets roughly a 0 to 1 fraction: 3 seconds times 0.33 gives 0.99.
-        PanelBase<GameInfoViewPresenter>.Instance.UpdateComboTime(overtaketime * .33f);
+        GameInfoViewPresenter.Instance.UpdateComboTime(overtaketime * .33f);
 
         // When the window expires, the combo falls back to 1, the same base the constructor sets.
         if (overtaketime <= 0)
         {
             overtake = false;
             overtakeComboCount = 1;
-            PanelBase<GameInfoViewPresenter>.Instance.ShowOrHideOverTake(false, overtakeComboCount);
+            GameInfoViewPresenter.Instance.ShowOrHideOverTake(false, overtakeComboCount);
         }
     }
 
@@ -671,7 +671,7 @@ public class GameController
             if (PlayerManager.Instance.FristErrorRoad)
             {
                 PlayerManager.Instance.FristErrorRoad = false;
-                PanelBase<PauseViewPresenter>.Instance.CreateFristTs(TStype.ErrorRoad);
+                PauseViewPresenter.Instance.CreateFristTs(TStype.ErrorRoad);
             }
 
             // The total goes into the results, while the current-stretch time restarts at zero
@@ -684,7 +684,7 @@ public class GameController
             this.onErrorRoadOnceTime = 0;
         }
 
-        PanelBase<GameInfoViewPresenter>.Instance.UpdateErrorRoad(this.onErrorRoadOnceTime);
+        GameInfoViewPresenter.Instance.UpdateErrorRoad(this.onErrorRoadOnceTime);
     }
 
     /// <summary>
@@ -738,7 +738,7 @@ public class GameController
             UpdateTime();
         }
 
-        PanelBase<GameInfoViewPresenter>.Instance.UpdateDistance(this.distance);
+        GameInfoViewPresenter.Instance.UpdateDistance(this.distance);
     }
 
     /// <summary>
@@ -784,7 +784,7 @@ public class GameController
                 this.time--;
                 timer = 1f;
 
-                PanelBase<GameInfoViewPresenter>.Instance.txtTime.text = this.time.ToString();
+                GameInfoViewPresenter.Instance.txtTime.text = this.time.ToString();
 
                 if (time <= 0)
                 {
@@ -801,7 +801,7 @@ public class GameController
             {
                 this.time++;
                 timer -= 1f;
-                PanelBase<GameInfoViewPresenter>.Instance.txtTime.text = this.time.ToString();
+                GameInfoViewPresenter.Instance.txtTime.text = this.time.ToString();
             }
         }
     }
@@ -817,7 +817,7 @@ public class GameController
             if (PlayerManager.Instance.FristCC)
             {
                 PlayerManager.Instance.FristCC = false;
-                PanelBase<PauseViewPresenter>.Instance.CreateFristTs(TStype.OverTake);
+                PauseViewPresenter.Instance.CreateFristTs(TStype.OverTake);
             }
 
             SoundManager.Instance.PlayAudio("CC");
@@ -859,7 +859,7 @@ public class GameController
                 if (PlayerManager.Instance.FristCCombo)
                 {
                     PlayerManager.Instance.FristCCombo = false;
-                    PanelBase<PauseViewPresenter>.Instance.CreateFristTs(TStype.OverTakeCombo);
+                    PauseViewPresenter.Instance.CreateFristTs(TStype.OverTakeCombo);
                 }
             }
 
@@ -887,8 +887,8 @@ public class GameController
                 Player.B_On_Fire_Bronze3 = true;
                 GameManager.unlockAchievement("ACHIEVEMENT_ID_COMBO_3");
             }
-            PanelBase<GameInfoViewPresenter>.Instance.ShowOrHideOverTake(true, overtakeComboCount);
-            PanelBase<GameInfoViewPresenter>.Instance.ShowOverTakeScore(isRight, overtakeScore.ToString());
+            GameInfoViewPresenter.Instance.ShowOrHideOverTake(true, overtakeComboCount);
+            GameInfoViewPresenter.Instance.ShowOverTakeScore(isRight, overtakeScore.ToString());
             this.score += overtakeScore;
         }
     }

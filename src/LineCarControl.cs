@@ -393,7 +393,7 @@ public class LineCarControl : MonoBehaviour
         //给速度加不同的值
         lineCarAudio.OnGearChange(m_GearNum , geraUp);
 
-        PanelBase<GameInfoViewPresenter>.Instance.txtCurrentGear.text = m_GearNum.ToString();
+        GameInfoViewPresenter.Instance.txtCurrentGear.text = m_GearNum.ToString();
 
         switch (m_GearNum)
         {
@@ -615,7 +615,7 @@ public class LineCarControl : MonoBehaviour
         tsf.cars.Clear();
         GameMgr.Instance.over = false;
         m_GearNum = 1;
-        PanelBase<GameInfoViewPresenter>.Instance.txtCurrentGear.text = m_GearNum.ToString();
+        GameInfoViewPresenter.Instance.txtCurrentGear.text = m_GearNum.ToString();
     }
 
     void Update()

@@ -14,7 +14,7 @@ public class TipPanel : MonoBehaviour
         {
             Destroy(gameObject);
             SoundManager.Instance.PlayAudio("ButtonClick");
-            PanelBase<PauseViewPresenter>.Instance.HidePanel();
+            PauseViewPresenter.Instance.HidePanel();
         });
     }
 }
